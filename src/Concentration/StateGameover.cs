@@ -1,0 +1,35 @@
+using UnityEngine;
+using MiniGameStateManager;
+
+namespace Concentration
+{
+	public class StateGameover : StateBase 
+	{
+		public StateGameover(string name, ConcentrationGameManager gameManager) : base(name, gameManager)
+		{
+		}
+
+		public override void Start()
+		{
+			gameManager.timer.StopTimeCount();
+
+			gameManager.CreateGameoverLogo();
+			gameManager.SetCanAcceptInput(false);
+		}
+
+		public override void Update()
+		{
+
+			Debug.Log("げーむおーばー");
+			if (!gameManager.CanAcceptInput())
+				return;
+
+			if (Input.GetButtonDown("Fire1") || Input.touchCount > 0)
+			{
+				gameManager.DestroyGameoverLogo();
+				FadeManager.Instance.LoadLevel("PictureMatchTitle", 0.6f);
+				gameManager.DestroyLevelData();
+			}
+		}
+	}
+}

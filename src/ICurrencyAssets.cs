@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public interface ICurrencyAssets {
+	PurchasableCurrencyPack [] purchasableCurrencyPack{ get; }
+}

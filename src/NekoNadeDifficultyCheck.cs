@@ -1,0 +1,57 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// ねこなで難易度選択後の確認アイコン
+/// </summary>
+public class NekoNadeDifficultyCheck : MonoBehaviour {
+
+    public NekoNadeTitle main;
+
+    public Image difficultyImage;
+    public Sprite[] difficultySprite;
+
+    NekoNadeTitle.NEKONADE_DIFFICULTY difficulty;
+
+    public Image clearingImage;
+    public Sprite[] clearingSprite;
+
+    void Awake()
+    {
+        Close();
+    }
+
+    public void Open(NekoNadeTitle.NEKONADE_DIFFICULTY _difficulty)
+    {
+        difficulty = _difficulty;
+        gameObject.SetActive(true);
+        switch (difficulty)
+        {
+            case NekoNadeTitle.NEKONADE_DIFFICULTY.EASY:
+                difficultyImage.sprite = difficultySprite[0];
+                clearingImage.sprite = clearingSprite[0];
+                break;
+            case NekoNadeTitle.NEKONADE_DIFFICULTY.NORMAL:
+                difficultyImage.sprite = difficultySprite[1];
+                clearingImage.sprite = clearingSprite[1];
+                break;
+            case NekoNadeTitle.NEKONADE_DIFFICULTY.HARD:
+                difficultyImage.sprite = difficultySprite[2];
+                clearingImage.sprite = clearingSprite[2];
+                break;
+        }
+    }
+
+    public void Close()
+    {
+        gameObject.SetActive(false);
+    }
+
+    public void StartGame()
+    {
+        if (!FadeManager.Instance.IsFadeing)
+        {
+            main.MoveGame();
+        }
+    }
+}

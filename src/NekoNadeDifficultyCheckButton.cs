@@ -1,0 +1,29 @@
+using UnityEngine;
+
+public class NekoNadeDifficultyCheckButton : MonoBehaviour {
+
+    public enum BUTTON_STATE
+    {
+        NONE,
+        YES,
+        NO
+    }
+
+    public NekoNadeDifficultyCheck checkWindow;
+    public BUTTON_STATE state;
+
+    public void ButtonPush()
+    {
+
+        AudioManager.Instance.Play("005", false);
+        switch (state)
+        {
+            case BUTTON_STATE.YES:
+                checkWindow.StartGame();
+                break;
+            case BUTTON_STATE.NO:
+                checkWindow.Close();
+                break;
+        }
+    }
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class NekoShotCloseButton : MonoBehaviour {
+
+	public NekoShotMain main;
+
+
+	public void ButtonPush() {
+		main.Close();
+	}
+}

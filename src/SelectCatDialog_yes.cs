@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class SelectCatDialog_yes : MonoBehaviour {
+
+    public GameObject dialogObj;
+
+
+    public void ButtonPush()
+    {
+        AudioManager.Instance.Play("005", false);
+        dialogObj.GetComponent<SelectNekoDialog>().PushYes();
+    }
+
+}

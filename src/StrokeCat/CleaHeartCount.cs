@@ -1,0 +1,22 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace StrokeCat
+{
+	public class CleaHeartCount : MonoBehaviour
+	{
+		private StrokeCatGameManager gameManager;
+		private Text text;
+		void Start()
+		{
+			gameManager = GameObject.FindObjectOfType<StrokeCatGameManager>();
+			text = GetComponent<Text>();
+		}
+
+		void Update()
+		{
+			text.text = gameManager.GetClearCount().ToString();
+		}
+	}
+
+}

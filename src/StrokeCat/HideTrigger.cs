@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace StrokeCat
+{
+	public class HideTrigger : MonoBehaviour 
+	{
+	
+	}
+}

@@ -1,0 +1,15 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace StrokeCat
+{
+	public class ResultClearNum : MonoBehaviour
+	{
+		void Start()
+		{
+			ResultData data = GameObject.FindObjectOfType<ResultData>();
+			Text text = GetComponent<Text>();
+			text.text = data.clearNum.ToString() + "こ";
+		}
+	}
+}

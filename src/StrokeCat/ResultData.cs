@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace StrokeCat
+{
+	public class ResultData : ResultDataBase
+	{
+		public int clearNum;
+		public int heartNum;
+		public MiniGameManagerBase.EDifficulty difficulty;
+	}
+}
