@@ -59,7 +59,7 @@ public class AudioManager : MonoBehaviour {
 	/// </summary>
 	/// <param name="clip">Clip.</param>
 	/// <param name="isLoop">If set to <c>true</c> is loop.</param>
-	public void Play(AudioClip clip, bool isLoop)
+	public void Play(AudioClip clip, bool isLoop = false)
 	{
 		AudioSource audio = audioMapAll[clip.name];
 		audio.volume = BGMVolume;
@@ -67,7 +67,7 @@ public class AudioManager : MonoBehaviour {
 		audio.PlayOneShot(clip, 1.0f);
 	}
 
-	public void Play(string name, bool isLoop)
+	public void Play(string name, bool isLoop = false)
 	{
 		AudioSource audio = audioMapAll[name];
 		audio.volume = SEVolume;

@@ -29,31 +29,42 @@ public class OptionMain : MonoBehaviour
         }
     }
 
+    public enum OPTION_MODE { Notice, HomePage, Question, Write, AudioControl, CacheClear }
+
     //リンク飛び
     public void SelectOptionMenu(string menu)
     {
-        switch(menu)
+        OPTION_MODE mode;
+        if (System.Enum.TryParse(menu, out mode))
         {
-            case "Notice":
+            ChengeMode(mode);
+        }
+        AudioManager.Instance.Play("005");
+    }
+
+    public void ChengeMode(OPTION_MODE mode)
+    {
+        switch(mode)
+        {
+            case OPTION_MODE.Notice:
                 noticeObject.SetActive(true);
                 break;
-            case "HomePage":
+            case OPTION_MODE.HomePage:
                 Application.OpenURL(homePageURL);
                 break;
-            case "Question":
+            case OPTION_MODE.Question:
                 Application.OpenURL(questionURL);
                 break;
-            case "Write":
+            case OPTION_MODE.Write:
                 writeImageObject.SetActive(true);
                 break;
-            case "AudioControl":
+            case OPTION_MODE.AudioControl:
                 AudioControl();
                 break;
-            case "CacheClear":
+            case OPTION_MODE.CacheClear:
                 cacheClearCheckObject.SetActive(true);
                 break;
         }
-        AudioManager.Instance.Play("005");
     }
 
     private void AudioControl()

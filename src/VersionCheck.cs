@@ -11,9 +11,9 @@ using System.Collections;
 public class VersionCheck : MonoBehaviour {
 
 	[SerializeField]
-	private string urlToServer = string.Empty;
+	private string urlToServer = "data/";
 	[SerializeField]
-	private string textFileName = string.Empty;
+	private string textFileName = "version.txt";
 
 	public static bool isLatestVersion
 	{

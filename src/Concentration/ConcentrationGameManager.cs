@@ -1,5 +1,4 @@
 using UnityEngine;
-using MiniGameStateManager;
 
 namespace Concentration
 {
@@ -56,7 +55,7 @@ namespace Concentration
 			LoadLevelData();
 			CreateCardAndPair();
 
-			stateManager = new MiniGameStateManager.MiniGameStateManager();
+			stateManager = new MiniGameStateManager();
 
 			stateManager.RegisterMiniGameState(stateInit, new StateInit(stateInit, this));
 			stateManager.RegisterMiniGameState(stateStart, new StateStart(stateStart, this));

@@ -1,5 +1,4 @@
 using UnityEngine;
-using MiniGameStateManager;
 
 namespace Concentration
 {
@@ -26,7 +25,7 @@ namespace Concentration
 
 			if (Input.GetButtonDown("Fire1") || Input.touchCount > 0)
 			{
-				gameManager.DestroyGameoverLogo();
+				gameManager.DestroyGameoverLogo(0f);
 				FadeManager.Instance.LoadLevel("PictureMatchTitle", 0.6f);
 				gameManager.DestroyLevelData();
 			}

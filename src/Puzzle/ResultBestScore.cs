@@ -10,7 +10,7 @@ namespace Puzzle
             Text textTime = GetComponent<Text>();
 
             ResultData result = FindObjectOfType<ResultData>();
-            RankingData[] bestScore = RankingManager.GetInstance().GetRankingDataList(result.sprite.name, result.difficulty);
+            var bestScore = RankingManager.GetInstance().GetRankingDataList(result.sprite.name, result.difficulty);
             
             //ベストタイムを記録の更新によって表示
             float bestTime = bestScore[0].clearTime;

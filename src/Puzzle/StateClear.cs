@@ -35,7 +35,7 @@ namespace Puzzle
                     Input.touchCount > 0)
                 {
                     //リザルトシーンで表示するデータを作る
-                    ResultData result = FindObjectOfType<ResultData>();
+                    ResultData result = Object.FindObjectOfType<ResultData>();
                     result.time = gameManager.timer.time;
                     result.difficulty   = gameManager.GetLevelData().difficulty;
                     result.sprite = gameManager.GetUseSprite();
@@ -43,7 +43,7 @@ namespace Puzzle
                     //最高記録の更新
                     RankingManager.GetInstance().UpdateRanking(result,gameManager.isContinue);
 
-                    DontDestroyOnLoad(result.gameObject);//これをリザルトで使う
+                    Object.DontDestroyOnLoad(result.gameObject);//これをリザルトで使う
 
                     ResultSceneController.SetDoPlayAnima(true);//アニメーションを再生する
 

@@ -1,0 +1,103 @@
+using UnityEngine;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+
+/// <summary>
+/// アセットバンドルの読み込みと取り出し
+/// シーン移行でも破棄されないシングルトン
+/// </summary>
+public class AssetManager : MonoBehaviour
+{
+    public static AssetManager instance;
+
+    //アセットバンドルの置き場所
+    public string assetBundleURL = "data/bundles";
+
+    //マニフェスト（置き場所）の確認が終わったかどうか
+    public bool loadManifestFlag { get; protected set; }
+
+    private Dictionary<string, AssetBundle> bundles = new Dictionary<string, AssetBundle>();
+    private List<string> loadingBundles = new List<string>();
+
+    void Awake()
+    {
+        if (instance != null)
+        {
+            Destroy(this.gameObject);
+            return;
+        }
+        instance = this;
+        DontDestroyOnLoad(this.gameObject);
+        loadManifestFlag = false;
+    }
+
+    void Start()
+    {
+        loadManifestFlag = Directory.Exists(assetBundleURL);
+        if (!loadManifestFlag)
+        {
+            Debug.LogError("アセットバンドルの置き場所がありません : " + assetBundleURL);
+        }
+    }
+
+    public void LoadBundle(string bundleName)
+    {
+        if (bundles.ContainsKey(bundleName) || loadingBundles.Contains(bundleName))
+        {
+            return;
+        }
+        loadingBundles.Add(bundleName);
+        StartCoroutine(LoadBundleCoroutine(bundleName));
+    }
+
+    private IEnumerator LoadBundleCoroutine(string bundleName)
+    {
+        yield return null;
+        AssetBundle bundle = AssetBundle.LoadFromFile(Path.Combine(assetBundleURL, bundleName));
+        loadingBundles.Remove(bundleName);
+        if (bundle == null)
+        {
+            Debug.LogError(bundleName + " を読み込めませんでした");
+            yield break;
+        }
+        bundles[bundleName] = bundle;
+    }
+
+    public bool IsBundleLoaded(string bundleName)
+    {
+        return bundles.ContainsKey(bundleName);
+    }
+
+    public Object GetAssetFromBundle(string bundleName, string assetName)
+    {
+        AssetBundle bundle;
+        if (!bundles.TryGetValue(bundleName, out bundle))
+        {
+            Debug.LogError(bundleName + " は読み込まれていません");
+            return null;
+        }
+        return bundle.LoadAsset(assetName);
+    }
+
+    public Sprite GetSpriteFromBundle(string bundleName, string spriteName)
+    {
+        AssetBundle bundle;
+        if (!bundles.TryGetValue(bundleName, out bundle))
+        {
+            Debug.LogError(bundleName + " は読み込まれていません");
+            return null;
+        }
+        return bundle.LoadAsset<Sprite>(spriteName);
+    }
+
+    //読み込んだアセットバンドルを全て破棄する
+    public void UnloadAllBundles()
+    {
+        foreach (AssetBundle bundle in bundles.Values)
+        {
+            bundle.Unload(false);
+        }
+        bundles.Clear();
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// 撮影枠
+/// </summary>
+public class NekoShotRect : MonoBehaviour
+{
+    public GameObject nekoShot;
+}

@@ -1,0 +1,42 @@
+using UnityEngine;
+
+
+// シーン間のデータ受け渡しクラス（グッズ・家具）
+public class SelectGoodsDate : MonoBehaviour {
+
+    public static SelectGoodsDate Instance;
+
+    public GoodsSelect.GOODS_TYPE goodsType = GoodsSelect.GOODS_TYPE.NORMAL;
+    public int goodsID = -1;
+    private bool isDataPsssing = false;
+
+
+    void Awake()
+    {
+        if (Instance != null)
+        {
+            Destroy(this.gameObject);
+            return;
+        }
+        Instance = this;
+        DontDestroyOnLoad(this.gameObject);
+
+        isDataPsssing = false;
+    }
+
+    public int DataPassing()
+    {
+        isDataPsssing = true;
+        return goodsID;
+    }
+
+    public void Update()
+    {
+        if(isDataPsssing)
+        {
+            Destroy(this.gameObject);
+            Instance = null;
+            return;
+        }
+    }
+}
