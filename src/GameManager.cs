@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections;
 using UnityEngine.SceneManagement;
 
 /// <summary>
@@ -8,6 +9,9 @@ using UnityEngine.SceneManagement;
 public class GameManager : MonoBehaviour
 {
     public static GameManager Instance;
+
+    //シーンのアセットバンドルを読み込み中かどうか
+    private bool isLoadingBundle = false;
 
     //今のシーン（読み込まれた時点で新しいシーンの名前になる）
     public string NowSceneName
@@ -41,21 +45,28 @@ public class GameManager : MonoBehaviour
 
     /// <summary>
     /// シーンの入ったアセットバンドルを読み込んでから、フェードしてシーンを移動する
-    /// 移動を始められなかった時はfalse
+    /// 移動中で受け付けられなかった時はfalse
     /// </summary>
     public bool LoadLevel(string assetBundleName, string scene, float fadeTime)
     {
-        if (FadeManager.Instance.IsFadeing)
+        if (isLoadingBundle || FadeManager.Instance.IsFadeing)
         {
             return false;
         }
-        if (!AssetManager.instance.IsBundleLoaded(assetBundleName))
-        {
-            AssetManager.instance.LoadBundle(assetBundleName);
-            return false;
-        }
-        LoadLevel(scene, fadeTime);
+        StartCoroutine(LoadBundleAndLevel(assetBundleName, scene, fadeTime));
         return true;
+    }
+
+    private IEnumerator LoadBundleAndLevel(string assetBundleName, string scene, float fadeTime)
+    {
+        isLoadingBundle = true;
+        AssetManager.instance.LoadBundle(assetBundleName);
+        while (!AssetManager.instance.IsBundleLoaded(assetBundleName))
+        {
+            yield return null;
+        }
+        isLoadingBundle = false;
+        LoadLevel(scene, fadeTime);
     }
 
     /// <summary>

@@ -25,7 +25,7 @@ public class TimeDateManager : MonoBehaviour
 		DontDestroyOnLoad(this.gameObject);
 
 		//ここでPlayerPrefsからロード
-		buff = PlayerPrefs.GetString("LOGOFF", "0/0/0/ 0:0:0");
+		buff = PlayerPrefs.GetString("LOGOFF", "1/1/2015 00:00:00 AM");
 		LastAppliFocusTime = DateTime.Parse(buff);
 	}
 
@@ -60,7 +60,7 @@ public class TimeDateManager : MonoBehaviour
 	private void FocusIn()
 	{
 		//ここでPlayerPrefsからロード
-		buff = PlayerPrefs.GetString("LOGOFF", "0/0/0/ 0:0:0");
+		buff = PlayerPrefs.GetString("LOGOFF", "1/1/2015 00:00:00 AM");
 		LastAppliFocusTime = DateTime.Parse(buff);
 	}
 	private void FocusOut()
@@ -79,7 +79,7 @@ public class TimeDateManager : MonoBehaviour
 	private void PauseOut()
 	{
 		//ここでPlayerPrefsからロード
-		buff = PlayerPrefs.GetString("LOGOFF", "0/0/0/ 0:0:0");
+		buff = PlayerPrefs.GetString("LOGOFF", "1/1/2015 00:00:00 AM");
 		LastAppliFocusTime = DateTime.Parse(buff);
 	}
 

@@ -114,6 +114,8 @@ namespace UnityEngine
         }
 
         internal static void LoadScene(string scene) { pendingScene = scene; }
+        /// <summary>Opens the first scene: the scene hook creates its objects.</summary>
+        public static void Open(string scene) { LoadSceneNow(scene); }
 
         static void LoadSceneNow(string scene)
         {
