@@ -38,6 +38,7 @@ public static class Scenes
             case "Title": Title(); break;
             case "Init": Init(); break;
             case "Main": Camera(); break;
+            case "CacheClear": Add<CacheClear>("CacheClear"); break;
         }
     }
 

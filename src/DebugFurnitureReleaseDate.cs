@@ -9,7 +9,7 @@ public class DebugFurnitureReleaseDate: MonoBehaviour
 
 	private void Awake()
 	{
-		int release = PlayerPrefs.GetInt ("FUNITURERELEASE" + ID, 0);
+		int release = PlayerPrefs.GetInt ("Furnirure" + ID + "R", 0);
 
 		if (release == 1)
 		{
@@ -49,6 +49,6 @@ public class DebugFurnitureReleaseDate: MonoBehaviour
 
 		obj.SetActive (isRelease);
 
-		PlayerPrefs.SetInt("FUNITURERELEASE"+ID,release);
+		PlayerPrefs.SetInt("Furnirure"+ID+"R",release);
 	}
 }

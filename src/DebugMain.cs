@@ -26,6 +26,7 @@ public class DebugMain : MonoBehaviour
     public DebugGoodsDate goodsDateMain;    //グッズのデバッグ
     public DebugStampCardMain stampMain;    //スタンプ関連のデバッグ
     public DebugSaveDateMain saveDateMain;    //セーブデータ関連のデバッグ
+    public DebugFurnitureDate furnitureDateMain;    //家具のデバッグ
 
 	private DEBUG_MODE mode;
 
@@ -70,6 +71,7 @@ public class DebugMain : MonoBehaviour
 
             case DEBUG_MODE.FURNI_MAIN:
                 defaultObj.SetActive(false);
+                furnitureDateMain.Open();
                 break;
 
             case DEBUG_MODE.ITEM_MAIN:

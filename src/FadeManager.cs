@@ -11,6 +11,8 @@ public class FadeManager : MonoBehaviour
 
     private Texture2D blackTexture;
     private float fadeAlpha = 0;
+    private bool isFadeOut = false;     // 暗転中（シーン切替前）
+    private int fadeNumber = 0;         // 何回目のフェードか
 
     //フェード中かどうか
     public bool IsFadeing { get; protected set; }
@@ -40,21 +42,23 @@ public class FadeManager : MonoBehaviour
     }
 
     /// <summary>
-    /// 画面遷移（フェード中は受け付けない）
+    /// 画面遷移（暗転中は受け付けない。明るくなる途中なら新しいシーンへ移る）
     /// </summary>
     /// <param name="scene">シーン名</param>
     /// <param name="interval">暗転にかかる時間(秒)</param>
     public void LoadLevel(string scene, float interval)
     {
-        if (IsFadeing)
+        if (isFadeOut)
         {
             return;
         }
         IsFadeing = true;
-        StartCoroutine(TransScene(scene, interval));
+        isFadeOut = true;
+        fadeNumber++;
+        StartCoroutine(TransScene(scene, interval, fadeNumber));
     }
 
-    private IEnumerator TransScene(string scene, float interval)
+    private IEnumerator TransScene(string scene, float interval, int number)
     {
         //だんだん暗く
         float time = 0;
@@ -66,12 +70,18 @@ public class FadeManager : MonoBehaviour
         }
 
         //シーン切替
+        isFadeOut = false;
         GameManager.Instance.MoveScene(scene);
 
         //だんだん明るく
         time = 0;
         while (time <= interval)
         {
+            //次のフェードが始まった
+            if (number != fadeNumber)
+            {
+                yield break;
+            }
             fadeAlpha = Mathf.Lerp(1f, 0f, time / interval);
             time += Time.deltaTime;
             yield return 0;

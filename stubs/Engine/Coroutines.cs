@@ -44,7 +44,8 @@ namespace UnityEngine
             else
             {
                 string path = url.StartsWith("file://") ? Uri.UnescapeDataString(url.Substring(7)) : url;
-                task = Task.Run(() => File.ReadAllBytes(path));
+                try { task = Task.FromResult(File.ReadAllBytes(path)); }
+                catch (Exception e) { task = Task.FromException<byte[]>(e); }
             }
         }
 
