@@ -90,7 +90,7 @@ namespace UnityEngine
                 {
                     string[] words = part.Trim().Split(new[] { ' ' }, 2);
                     if (words[0].Length == 0) continue;
-                    Component c = words[0] == "Transform" ? go.transform : go.Attach((Component)Activator.CreateInstance(FindType(words[0]), true), false);
+                    Component c = words[0] == "Transform" ? go.transform : go.Attach(Host.Deserialized((Component)Activator.CreateInstance(FindType(words[0]), true)), false);
                     if (words.Length > 1)
                         foreach (Match p in pair.Matches(words[1])) settings.Add((c, p.Groups["key"].Value, p.Groups["value"].Value));
                 }

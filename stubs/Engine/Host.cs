@@ -54,10 +54,11 @@ namespace UnityEngine
         public static void MouseDown(Vector3 screenPos) { Input.mousePosition = screenPos; Input.held = true; }
         public static void MouseUp() { Input.held = false; }
         /// <summary>One finger at screenPos; Began and Moved turn Stationary after the frame, Ended goes.</summary>
-        public static void Touch(Vector3 screenPos, TouchPhase phase)
+        public static void Touch(Vector3 screenPos, TouchPhase phase) { Touches(new Touch { position = screenPos, phase = phase }); }
+        public static void Touches(params Touch[] touches)
         {
             Input.touchList.Clear();
-            Input.touchList.Add(new Touch { position = screenPos, phase = phase });
+            Input.touchList.AddRange(touches);
         }
 
         public static void Focus(bool focus) { Broadcast("OnApplicationFocus", focus); }
@@ -189,6 +190,21 @@ namespace UnityEngine
         {
             foreach (var c in go.components.ToList()) if (c is Behaviour b && b.enabled && c.awoken) Send(c, "OnDisable");
             foreach (Transform child in go.transform) if (child.gameObject.activeSelf) SleepTree(child.gameObject);
+        }
+
+        /// <summary>As Unity's serializer leaves a script: its serialized strings, arrays and lists never null.</summary>
+        internal static Component Deserialized(Component c)
+        {
+            if (!(c is MonoBehaviour)) return c;
+            for (Type t = c.GetType(); t != typeof(MonoBehaviour); t = t.BaseType)
+                foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    if (f.IsInitOnly || f.IsNotSerialized || (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) || f.GetValue(c) != null) continue;
+                    if (f.FieldType == typeof(string)) f.SetValue(c, "");
+                    else if (f.FieldType.IsArray) f.SetValue(c, Array.CreateInstance(f.FieldType.GetElementType(), 0));
+                    else if (f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(c, Activator.CreateInstance(f.FieldType));
+                }
+            return c;
         }
 
         // ---- destroy ----

@@ -126,8 +126,7 @@ namespace UnityEngine
             return c;
         }
 
-        public T AddComponent<T>() where T : Component { return (T)Attach((Component)Activator.CreateInstance(typeof(T), true), true); }
-        internal Component AddComponent(Type t) { return Attach((Component)Activator.CreateInstance(t, true), true); }
+        public T AddComponent<T>() where T : Component { return (T)Attach(Host.Deserialized((Component)Activator.CreateInstance(typeof(T), true)), true); }
 
         public T GetComponent<T>()
         {
