@@ -37,15 +37,102 @@ public static class Scenes
             case "Start": Start(); break;
             case "Title": Title(); break;
             case "Init": Init(); break;
-            case "Main": Camera(); break;
+            case "Main": MainScene(); break;
+            case "SelectNekoPosition": case "SelectGoodsPosition": Camera(); Room(); break;
             case "CacheClear": Add<CacheClear>("CacheClear"); break;
         }
     }
 
-    public static void Camera()
+    public static Camera Camera()
     {
-        var cam = Add<Camera>("Main Camera", c => c.tag = "MainCamera");
-        cam.transform.position = new Vector3(0, 0, -10);
+        var go = new GameObject("Main Camera") { tag = "MainCamera" };
+        go.SetActive(false);
+        go.transform.position = new Vector3(0, 0, -10);
+        var cam = go.AddComponent<Camera>();
+        go.AddComponent<CameraSetting>();
+        go.AddComponent<CameraMove>().cameraObj = go;
+        go.AddComponent<Pinch>().cameraObj = go;
+        go.AddComponent<MainCameraMoveLimit>().cameraObj = go;
+        var size = go.AddComponent<OrthographicSizeLimit>();
+        size.cameraObj = go;
+        size.minSize = 2f;
+        size.maxSize = 5f;
+        go.SetActive(true);
+        return cam;
+    }
+
+    /// <summary>An object with a 2D box on the named layer, as the scene's touchable objects have.</summary>
+    public static GameObject Box(string name, string layer, Vector3 position, Transform parent = null)
+    {
+        var go = new GameObject(name);
+        go.SetActive(false);
+        if (parent != null) go.transform.SetParent(parent, false);
+        go.transform.position = position;
+        Host.SetLayer(go, layer);
+        go.AddComponent<SpriteRenderer>();
+        go.AddComponent<BoxCollider2D>().size = new Vector2(1.5f, 1.5f);
+        return go;
+    }
+
+    /// <summary>The room: the cats in their slots, the furniture and the snack.</summary>
+    public static void Room()
+    {
+        Add<Snack>("Snack");
+        var stamp = Host.Prefab("GetStamp");
+        stamp.AddComponent<SpriteRenderer>();
+        var cats = new GameObject[6];
+        for (int i = 0; i < cats.Length; i++)
+        {
+            cats[i] = Box("Neko" + (i + 1), "Neko", new Vector3(-2 + 2 * (i % 3), -1 - 2 * (i / 3), 0));
+            cats[i].AddComponent<Animator>();
+            var anima = cats[i].AddComponent<NekoObjectAnimation>();
+            cats[i].AddComponent<NekoObject>().anima = anima;
+            cats[i].AddComponent<NekoObjectFriendlyPoint>();
+            cats[i].AddComponent<NekoObjectStamp>().getStampObj = stamp;
+            cats[i].SetActive(true);
+        }
+        var furniture = new GameObject[9];
+        for (int i = 0; i < furniture.Length; i++)
+        {
+            furniture[i] = new GameObject("Furniture" + (i + 1));
+            furniture[i].AddComponent<SpriteRenderer>();
+            furniture[i].AddComponent<FurnitureObject>();
+        }
+        Add<NekoObjectMaker>("NekoObjectMaker", m => m.nekoObject = cats);
+        Add<FurnitureObjectMaker>("FurnitureObjectMaker", m => m.furnitureObject = furniture);
+    }
+
+    /// <summary>The Main scene: the room, its canvases and the touch handling.</summary>
+    public static void MainScene()
+    {
+        Camera();
+        Room();
+        var defaultCanvas = new GameObject("DefaultCanvas");
+        var menuCanvas = new GameObject("MenuCanvas");
+        var stampText = new GameObject("StampNum").AddComponent<Text>();
+        var stampCanvas = Add<GetStampCanvas>("GetStampCanvas", c => c.stampNumText = stampText);
+        var shotRect = Host.Prefab("ShotRect");
+        shotRect.AddComponent<NekoShotRect>();
+        var shotMain = new GameObject("NekoShotMain");
+        shotMain.SetActive(false);
+        var shotCanvas = new GameObject("NekoShotCanvas");
+        shotCanvas.transform.SetParent(shotMain.transform, false);
+        var nekoShot = Add<NekoShot>("NekoShot", n => n.shotRectObj = shotRect, shotCanvas.transform);
+        var shotNeko = Add<Animator>("ShotNeko", null, shotCanvas.transform);
+        var main = shotMain.AddComponent<NekoShotMain>();
+        main.nekoShotCanvas = shotCanvas;
+        main.nekoShot = nekoShot;
+        main.nekoAnimator = shotNeko;
+        Add<MainSceneCanvesManager>("MainSceneCanvesManager", m =>
+        {
+            m.defaultCanvasObj = defaultCanvas; m.menuCanvasObj = menuCanvas;
+            m.getStampCanvasObj = stampCanvas.gameObject; m.NekoShotMain = shotMain;
+        });
+        var cam = GameObject.Find("Main Camera");
+        Add<MainSceneMain>("MainSceneMain", m =>
+        {
+            m.cameraMove = cam.GetComponent<CameraMove>(); m.pinch = cam.GetComponent<Pinch>(); m.nekoShotObj = shotMain;
+        });
     }
 
     /// <summary>The Start scene: the logo and the managers that live across scenes.</summary>
@@ -62,6 +149,7 @@ public static class Scenes
         Add<TimeDateManager>("TimeDateManager");
         Add<UserIDManager>("UserIDManager");
         Add<AdvertisementManager>("AdvertisementManager");
+        Add<ChargeItemManager>("ChargeItemManager");
         Camera();
         Add<StartMain>("StartMain");
     }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
@@ -50,12 +51,40 @@ static class World
         RunUntil(until, maxFrames);
     }
 
-    /// <summary>Runs frames until the scene is entered and its fade has ended.</summary>
+    /// <summary>A player past the first tutorial whose save was set by setup, back in the room.</summary>
+    public static void Room(Action setup = null)
+    {
+        New();
+        Boot();
+        PlayerDateManager.Instance.FinTutorial(1);
+        PlayerPrefs.SetString("LOGINDAY", DateTime.Today.ToString());
+        setup?.Invoke();
+        Restart();
+        Boot();
+    }
+
+    public static NekoObject Cat(int nekoID)
+    {
+        return UnityEngine.Object.FindObjectsOfType<NekoObject>().First(n => n.NekoID == nekoID);
+    }
+
+    public static GameObject Prefab(string name, string layer, params Type[] components)
+    {
+        var go = Host.Prefab(name);
+        Host.SetLayer(go, layer);
+        go.AddComponent<SpriteRenderer>();
+        go.AddComponent<BoxCollider2D>().size = new Vector2(1.5f, 1.5f);
+        foreach (var t in components) typeof(GameObject).GetMethod("AddComponent", Type.EmptyTypes).MakeGenericMethod(t).Invoke(go, null);
+        return go;
+    }
+
+    /// <summary>Runs frames until the scene is entered anew and its fade has ended.</summary>
     public static void RunUntil(string scene, int maxFrames = 3000)
     {
+        int before = Entered.Count;
         for (int i = 0; i < maxFrames; i++)
         {
-            if (Entered.Count > 0 && Entered[Entered.Count - 1] == scene && (!FadeManager.Instance || !FadeManager.Instance.IsFadeing)) return;
+            if (Entered.Count > before && Entered[Entered.Count - 1] == scene && (!FadeManager.Instance || !FadeManager.Instance.IsFadeing)) return;
             Host.Step();
         }
         throw new TimeoutException("never entered " + scene + "; entered " + string.Join(",", Entered));
