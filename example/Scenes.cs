@@ -40,6 +40,7 @@ public static class Scenes
             case "Main": MainScene(); break;
             case "SelectNekoPosition": case "SelectGoodsPosition": Camera(); Room(); break;
             case "CacheClear": Add<CacheClear>("CacheClear"); break;
+            case "LoginBonus": LoginBonus(); break;
         }
     }
 
@@ -72,6 +73,22 @@ public static class Scenes
         go.AddComponent<SpriteRenderer>();
         go.AddComponent<BoxCollider2D>().size = new Vector2(1.5f, 1.5f);
         return go;
+    }
+
+    /// <summary>The LoginBonus scene: seven day marks, the day's text and LoginBonusMain.</summary>
+    public static void LoginBonus()
+    {
+        Camera();
+        var marks = new GameObject[7];
+        for (int i = 0; i < marks.Length; i++) marks[i] = new GameObject("Day" + (i + 1));
+        var check = Add<LoginBonusCheck>("LoginBonusCheck", c => c.spriteObjs = marks);
+        var text = Add<Text>("BonusText");
+        var bonusText = Add<LoginBonusText>("LoginBonusText", t =>
+        {
+            t.text = text;
+            t.bonusString = new[] { "ねこ用クッキー", "スタンプカード", "ねこ用ミルク", "ハート", "ねこ用ささみ", "スタンプカード", "どにゃつぼう" };
+        });
+        Add<LoginBonusMain>("LoginBonusMain", m => { m.check = check; m.bonusText = bonusText; });
     }
 
     /// <summary>The room: the cats in their slots, the furniture and the snack.</summary>

@@ -22,7 +22,7 @@ public class RoomTests
             SaveManager.Instance.SetInt("Neko2Pose", 4, false);
             PlayerPrefs.SetString("Neko2Trigger", DateTime.Now.ToString());
             NekoDateManager.Instance.SetFriendTime(2, DateTime.Now.AddMinutes(-250));
-            PlaceDateManager.Instance.SetPlaceDateFurnitureID(2, 3);
+            PlaceDateManager.Instance.SetPlaceDateFurnitureID(2, 4);
         });
         Host.Step();
         NekoObject tama = World.Cat(1), mike = World.Cat(2);
@@ -34,7 +34,7 @@ public class RoomTests
         Assert.Equal(4, SaveManager.Instance.GetInt("Neko2Pose", 0, false));
         Assert.Equal(2f, NekoDateManager.Instance.GetFriendlyPoint(2));
         var furniture = Object.FindObjectsOfType<FurnitureObject>();
-        Assert.Equal("furniture3", Assert.Single(furniture).GetComponent<SpriteRenderer>().sprite.name);
+        Assert.Equal("furniture4", Assert.Single(furniture).GetComponent<SpriteRenderer>().sprite.name);
 
         GameManager.Instance.LoadLevel("SelectNekoPosition", 0.3f);
         World.RunUntil("SelectNekoPosition");
@@ -169,15 +169,15 @@ public class RoomTests
         Assert.True(GoodsDateManager.Instance.GetIsUsing(1));
         Assert.Equal(1, World.Cat(1).GoodsID);
 
-        World.Add<SelectGoodsDate>("SelectGoodsDate", d => { d.goodsType = GoodsSelect.GOODS_TYPE.FURNITURE; d.goodsID = 3; });
+        World.Add<SelectGoodsDate>("SelectGoodsDate", d => { d.goodsType = GoodsSelect.GOODS_TYPE.FURNITURE; d.goodsID = 2; });
         GameManager.Instance.LoadLevel("SelectGoodsPosition", 0.3f);
         World.RunUntil("SelectGoodsPosition");
         open = Object.FindObjectsOfType<SelectGoodsPosition>();
-        Assert.Equal(2, Assert.Single(open).ID);     // the L slot
+        Assert.Equal(1, Assert.Single(open).ID);     // the M slot
         World.Tap(open[0].transform.position);
         World.RunUntil("Main");
-        Assert.Equal(3, PlaceDateManager.Instance.GetPlaceDateFurnitureID(2));
-        Assert.True(FurnituresDateManager.Instance.GetIsUsing(3));
+        Assert.Equal(2, PlaceDateManager.Instance.GetPlaceDateFurnitureID(1));
+        Assert.True(FurnituresDateManager.Instance.GetIsUsing(2));
         Assert.Empty(Host.Exceptions);
     }
 

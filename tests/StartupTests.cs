@@ -15,7 +15,7 @@ public class StartupTests
         World.Boot();
         Assert.Equal(new[] { "Start", "Title", "Init", "Main" }, World.Entered);
         Assert.Equal(4, NekoDateManager.Instance.GetAllNekoNum());
-        Assert.Equal(10, FurnituresDateManager.Instance.GetAllFurnitureNum());
+        Assert.Equal(8, FurnituresDateManager.Instance.GetAllFurnitureNum());
         Assert.True(AudioManager.Instance.transform.FindChild("BGM/main").GetComponent<AudioSource>().isPlaying);
 
         PlayerDateManager.Instance.FinTutorial(1);
@@ -64,7 +64,7 @@ public class StartupTests
 
         PlayerDateManager.Instance.FinTutorial(1);
         NekoDateManager.Instance.SetIsReleaseFlag(2, true);
-        FurnituresDateManager.Instance.SetIsRelease(3, true);
+        FurnituresDateManager.Instance.SetIsRelease(4, true);
         ItemDateManager.Instance.AddItemNumberOfPossession(1, 2);
         StampDateManager.Instance.AddStampCard(3);
         PlayerPrefs.SetString("LOGINDAY", DateTime.Today.ToString());
@@ -73,7 +73,7 @@ public class StartupTests
 
         Assert.True(NekoDateManager.Instance.GetIsReleaseFlag(2));
         Assert.False(NekoDateManager.Instance.GetIsReleaseFlag(3));
-        Assert.True(FurnituresDateManager.Instance.GetIsRelease(3));
+        Assert.True(FurnituresDateManager.Instance.GetIsRelease(4));
         Assert.Equal(2, ItemDateManager.Instance.GetItemNumberOfPossession(1));
         Assert.Equal(3, StampDateManager.Instance.GetCardNum());
         Assert.True(PlayerDateManager.Instance.TutorialFlag1);

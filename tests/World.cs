@@ -63,6 +63,48 @@ static class World
         Boot();
     }
 
+    /// <summary>Sets a serialized field as the scene file would, private ones included.</summary>
+    public static T Set<T>(T target, string field, object value)
+    {
+        for (Type t = target.GetType(); t != null; t = t.BaseType)
+        {
+            var f = t.GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly);
+            if (f != null) { f.SetValue(target, value); return target; }
+        }
+        throw new MissingFieldException(target.GetType().Name, field);
+    }
+
+    /// <summary>The currency's yes/no dialog and the trader with a heart and a stamp card for one each.</summary>
+    public static UseDonyatsubouChecker Checker()
+    {
+        var go = new GameObject("UseDonyatsubouChecker");
+        go.SetActive(false);
+        go.AddComponent<Canvas>();
+        var back = new GameObject("BackImage");
+        back.transform.SetParent(go.transform, false);
+        foreach (var n in new[] { "Continue", "Heart", "Stamp", "NotEnoughDonyatsubou", "BuyDonyatsubou" }) new GameObject(n).transform.SetParent(back.transform, false);
+        var button = new GameObject("Button");
+        button.transform.SetParent(go.transform, false);
+        foreach (var n in new[] { "Use", "Trade", "NotEnoughDonyatsubou", "BuyDonyatsubou" }) new GameObject(n).transform.SetParent(button.transform, false);
+        Add<SpriteRenderer>("ContentImage", null, go.transform);
+        var checker = go.AddComponent<UseDonyatsubouChecker>();
+        go.SetActive(true);
+
+        var trader = new GameObject("DonyatsubouTrader");
+        trader.AddComponent<DonyatsubouTrader>().tradeSe = new AudioClip { name = "005" };
+        foreach (var (name, category) in new[] { ("heart1", TradeData.TradeItemCategory.Heart), ("card1", TradeData.TradeItemCategory.StampCard) })
+        {
+            var data = Add<TradeData>(name, null, trader.transform);
+            Set(Set(Set(Set(data, "_category", category), "_itemName", name), "_donyatsubouNum", 1), "_giveItemNum", 1);
+        }
+        return checker;
+    }
+
+    public static bool Shown(string path)
+    {
+        return UseDonyatsubouChecker.Instance.transform.FindChild(path).gameObject.activeSelf;
+    }
+
     public static NekoObject Cat(int nekoID)
     {
         return UnityEngine.Object.FindObjectsOfType<NekoObject>().First(n => n.NekoID == nekoID);
