@@ -30,7 +30,7 @@ namespace UnityEngine
         /// <summary>A fresh world: no objects, time 0, no input, PlayerPrefs read again from saveFolder.</summary>
         public static void Reset(string saveFolder = null)
         {
-            foreach (var go in objects.ToList()) { go.destroyed = true; foreach (var c in go.components) c.destroyed = true; }
+            foreach (var go in objects.Where(g => !g.destroyed && g.transform.parent == null).ToList()) DestroyNow(go);
             objects = new List<GameObject>();
             pendingDestroy.Clear(); coroutines.Clear(); contacts.Clear();
             pendingScene = null; SceneHook = null;
@@ -203,6 +203,8 @@ namespace UnityEngine
                     if (f.FieldType == typeof(string)) f.SetValue(c, "");
                     else if (f.FieldType.IsArray) f.SetValue(c, Array.CreateInstance(f.FieldType.GetElementType(), 0));
                     else if (f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(c, Activator.CreateInstance(f.FieldType));
+                    else if (f.FieldType.IsClass && f.FieldType.IsSerializable && !typeof(Object).IsAssignableFrom(f.FieldType) && !typeof(Delegate).IsAssignableFrom(f.FieldType))
+                        f.SetValue(c, Activator.CreateInstance(f.FieldType, true));
                 }
             return c;
         }
