@@ -64,7 +64,7 @@ static class Games
         manager.starNum = 2;
         manager.titleSceneName = titleScene;
         count.SetActive(true);
-        World.Checker();
+        if (!UseDonyatsubouChecker.Instance) World.Checker();
     }
 
     /// <summary>Builds the manager inactive, wires it, adds the common objects, then activates it.</summary>
