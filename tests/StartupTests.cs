@@ -231,6 +231,24 @@ public class StartupTests
         tutorial[0].isOn = true;
         main.saveDateMain.Close();
         Assert.Equal(1, PlayerPrefs.GetInt("TUTORIALFLAG1", 0));
+
+        PlayerPrefs.SetString("LOGINDAY", DateTime.Today.ToString());
+        World.Add<DeleteDateButton>("DeleteLoginDay", d => d.type = DeleteDateButton.DATE_TYPE.LOGIN_DAY).ButtonPush();
+        Assert.Equal("-", PlayerPrefs.GetString("LOGINDAY", "-"));
+        var status = World.Add<TetsCanvas>("TetsCanvas", t => t.text = World.Add<Text>("StatusText"));
+        var memory = World.Add<Text>("Memory");
+        memory.gameObject.AddComponent<DebugText>();
+        var heartButton = new GameObject("TestButton");
+        heartButton.SetActive(false);
+        heartButton.AddComponent<Button>(); heartButton.AddComponent<Image>();
+        heartButton.AddComponent<TestButton>();
+        heartButton.SetActive(true);
+        Host.Step();
+        Assert.StartsWith("App Version : 1.0.0\nAssetBundle Ver : 1", status.text.text);
+        Assert.StartsWith("mono:", memory.text);
+        heartButton.GetComponent<TestButton>().ButtonPush();
+        Assert.Equal(1, PlayerDateManager.Instance.HeartNum);
+        Assert.Empty(Host.Exceptions);
     }
 
     [Fact]
