@@ -7,19 +7,6 @@ using Object = UnityEngine.Object;
 
 public class OtherGamesTests
 {
-    static GameObject TutorialPrefab<T>(string name) where T : Component
-    {
-        var go = World.Prefab(name, "Tutorial", typeof(T));
-        go.transform.position = new Vector3(0, 3, 0);
-        return go;
-    }
-
-    static void TapTutorial()
-    {
-        Host.RunSeconds(0.6f);
-        World.Tap(new Vector3(0, 3, 0));
-    }
-
     [Fact]
     public void D1_TheMinigameSelectShowsItsTutorialByTheSceneThePlayerCameFrom()
     {
@@ -36,7 +23,7 @@ public class OtherGamesTests
             World.Add<MinGameSelectTutorial>("MinGameSelectTutorial", t =>
             {
                 t.buttons = buttons; t.arrowObj = arrows;
-                t.tutorialObj = new[] { TutorialPrefab<MiniGameSlectTutorialImage>("Image1"), TutorialPrefab<MiniGameSlectTutorialImage>("Image2") };
+                t.tutorialObj = new[] { World.TutorialPrefab<MiniGameSlectTutorialImage>("Image1"), World.TutorialPrefab<MiniGameSlectTutorialImage>("Image2") };
             });
             var info = new GameObject("Information");
             info.SetActive(false);
@@ -54,9 +41,9 @@ public class OtherGamesTests
         Assert.All(buttons, b => Assert.False(b.enabled));
         Assert.True(eawaseArrows[3].activeSelf);                  // came from Main, not from the select
         Assert.True(eawaseButtons[2].enabled && !eawaseButtons[1].enabled);
-        TapTutorial();
+        World.TapTutorial();
         Assert.NotNull(GameObject.Find("Tutorial1_2"));
-        TapTutorial();
+        World.TapTutorial();
         Assert.True(buttons[4].enabled);
 
         GameManager.Instance.LoadLevel("MiniGameSelect", 0.3f);   // back from a game: the game button is lit
@@ -360,7 +347,7 @@ public class OtherGamesTests
             World.Add<RewardTutorial>("RewardTutorial", t =>
             {
                 t.miniGameRewardObj = reward; t.buttons = tutorialButtons; t.arrowObj = new GameObject("Arrow");
-                t.tutorialObj = new[] { TutorialPrefab<RewardTutorialImage>("RewardImage1") };
+                t.tutorialObj = new[] { World.TutorialPrefab<RewardTutorialImage>("RewardImage1") };
             });
         };
         GameManager.Instance.LoadLevel("PuzzleGameResult", 0.3f);
@@ -377,7 +364,7 @@ public class OtherGamesTests
         Host.Step();
         Assert.NotNull(GameObject.Find("Tutorial1_1"));
         Assert.False(GameObject.Find("TutorialButton2").GetComponent<Button>().enabled);
-        TapTutorial();
+        World.TapTutorial();
         Assert.True(GameObject.Find("TutorialButton2").GetComponent<Button>().enabled);
 
         PlayerDateManager.Instance.FinTutorial(1);

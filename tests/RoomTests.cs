@@ -339,19 +339,6 @@ public class RoomTests
         Assert.True(Snack.Instance.IsEatNeko);
     }
 
-    static GameObject TutorialPrefab<T>(string name) where T : Component
-    {
-        var go = World.Prefab(name, "Tutorial", typeof(T));
-        go.transform.position = new Vector3(0, 3, 0);
-        return go;
-    }
-
-    static void TapTutorial()
-    {
-        Host.RunSeconds(0.6f);
-        World.Tap(new Vector3(0, 3, 0));
-    }
-
     [Fact]
     public void B10_TheRoomTutorialsShowTheirImagesInTurnAndEndWithFinTutorial()
     {
@@ -361,7 +348,7 @@ public class RoomTests
         World.Extra["Main"] = () =>
         {
             buttons = Enumerable.Range(0, 12).Select(i => World.Add<Button>("Button" + i)).ToArray();
-            var images = new[] { TutorialPrefab<TutorialImage>("Image1"), TutorialPrefab<TutorialImage>("Image2") };
+            var images = new[] { World.TutorialPrefab<TutorialImage>("Image1"), World.TutorialPrefab<TutorialImage>("Image2") };
             World.Add<MainTutorial>("MainTutorial", t =>
             {
                 t.menuCanvasObj = MainSceneCanvesManager.Instance.menuCanvasObj; t.buttons = buttons; t.arrowObj = arrows;
@@ -372,10 +359,10 @@ public class RoomTests
         Assert.True(NekoDateManager.Instance.GetIsReleaseFlag(1));
         Assert.False(buttons[0].enabled);
         Assert.NotNull(GameObject.Find("Tutorial1_1"));
-        TapTutorial();
+        World.TapTutorial();
         Assert.Null(GameObject.Find("Tutorial1_1"));
         Assert.NotNull(GameObject.Find("Tutorial1_2"));
-        TapTutorial();
+        World.TapTutorial();
         Assert.True(buttons[0].enabled && buttons[3].enabled);
         Assert.False(buttons[1].enabled);
 
@@ -383,18 +370,18 @@ public class RoomTests
         World.RunUntil("Collection");
         GameManager.Instance.LoadLevel("Main", 0.3f);
         World.RunUntil("Main");
-        TapTutorial();
-        TapTutorial();
+        World.TapTutorial();
+        World.TapTutorial();
         Assert.True(PlayerDateManager.Instance.TutorialFlag1);
         Assert.Equal(3, ItemDateManager.Instance.GetItemNumberOfPossession(1));
         Assert.Equal(3, ChargeItemManager.GetInstance().GetDonyatsubouCount());
         Assert.All(buttons, b => Assert.True(b.enabled));
 
-        World.Add<GoodsTutorial>("GoodsTutorial", g => g.tutorialImageObj = TutorialPrefab<GoodsTutorialImage>("GoodsImage"));
-        TapTutorial();
+        World.Add<GoodsTutorial>("GoodsTutorial", g => g.tutorialImageObj = World.TutorialPrefab<GoodsTutorialImage>("GoodsImage"));
+        World.TapTutorial();
         Assert.True(PlayerDateManager.Instance.TutorialFlag2);
-        Object.Instantiate(TutorialPrefab<StampTutorialImage>("StampImage"));
-        TapTutorial();
+        Object.Instantiate(World.TutorialPrefab<StampTutorialImage>("StampImage"));
+        World.TapTutorial();
         Assert.True(PlayerDateManager.Instance.TutorialFlag4);
         Host.Step();
         Assert.Null(GameObject.Find("GoodsTutorial"));

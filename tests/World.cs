@@ -105,6 +105,21 @@ static class World
         return UseDonyatsubouChecker.Instance.transform.FindChild(path).gameObject.activeSelf;
     }
 
+    /// <summary>A tutorial image: a box on the Tutorial layer above the room.</summary>
+    public static GameObject TutorialPrefab<T>(string name) where T : Component
+    {
+        var go = Prefab(name, "Tutorial", typeof(T));
+        go.transform.position = new Vector3(0, 3, 0);
+        return go;
+    }
+
+    /// <summary>Taps the tutorial image once it takes taps.</summary>
+    public static void TapTutorial()
+    {
+        Host.RunSeconds(0.6f);
+        Tap(new Vector3(0, 3, 0));
+    }
+
     public static NekoObject Cat(int nekoID)
     {
         return UnityEngine.Object.FindObjectsOfType<NekoObject>().First(n => n.NekoID == nekoID);
