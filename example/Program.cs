@@ -31,6 +31,7 @@ public static class Program
         Host.Quit();
 
         var player = PlayerDateManager.Instance;
+        Console.WriteLine("user ID: " + UserIDManager.Instance.userID + ", first start-up: " + ApplicationStatus.Instance.FirstApplictionStartUpDate);
         Console.WriteLine("stamina: " + player.PlayerStamina + ", hearts: " + player.HeartNum);
         Console.WriteLine("stamps: " + StampDateManager.Instance.GetStampNum() + ", cards: " + StampDateManager.Instance.GetCardNum());
         for (int id = 1; id <= ItemDateManager.Instance.GetAllItemNum(); id++)
