@@ -415,6 +415,29 @@ public class RoomTests
         Assert.Equal(new Vector3(50, -300, 0), maker.elementObj[4].transform.localPosition);
         Assert.Equal(60 * 2 + 120 * 3, ((RectTransform)content.transform).sizeDelta.y);
 
+        var view = new GameObject("View");
+        ((RectTransform)view.transform).sizeDelta = new Vector2(100, 200);
+        var slider = World.Add<Slider>("Slider");
+        slider.gameObject.AddComponent<ScrollBarPointer>();
+        var pointer = slider.GetComponent<ScrollBarPointer>();
+        pointer.scrollRectRectTransform = (RectTransform)view.transform;
+        pointer.scrollObjectRectTransform = (RectTransform)content.transform;
+        Host.Step();
+        slider.value = 0.5f;                                  // the bar moves the list
+        Host.Step();
+        Assert.Equal((480 - 200) * 0.5f, ((RectTransform)content.transform).anchoredPosition.y);
+        ((RectTransform)content.transform).anchoredPosition = new Vector2(0, 280);   // the list moves the bar
+        Host.Step();
+        Assert.Equal(1f, slider.value);
+
+        World.Add<SetHierarchySibling>("Last", h => h.controlMode = SetHierarchySibling.Control_Mode.STATIC_FIRST, content.transform);
+        Host.Step();
+        Assert.Equal("Last", content.transform.GetChild(0).name);
+        Assert.False(new TouchIgnor().IsRaycastLocationValid(new Vector2(0, 0), Camera.main));
+        Assert.NotNull(World.Cat(1).transform.FindChild("Hukidashi"));
+        Host.RunSeconds(1.2f);
+        Assert.Null(World.Cat(1).transform.FindChild("Hukidashi"));   // the bubble goes by itself
+
         var keyboard = World.Add<KeyBoardManager>("KeyBoardManager");
         keyboard.OpenKeyBoard();
         Assert.True(keyboard.IsOpenKeyBoard);

@@ -18,6 +18,7 @@ static class World
     /// <summary>A fresh world on an empty save folder of the test's own, run from the project root.</summary>
     public static void New()
     {
+        if (SaveFolder != null && Directory.Exists(SaveFolder)) Directory.Delete(SaveFolder, true);
         SaveFolder = Path.Combine(Path.GetTempPath(), "catroom-test-" + Guid.NewGuid().ToString("N"));
         Directory.SetCurrentDirectory(Root);
         Host.Reset(SaveFolder);
