@@ -10,7 +10,7 @@ public class LogOffDate : MonoBehaviour
 	// Use this for initialization
 	void Start ()
 	{
-		date=PlayerPrefs.GetString("LOGOFF",string.Empty);
+		date=PlayerPrefs.GetString("LOGOFF","1/1/2015 00:00:00 AM");
 
 		DateTime now=DateTime.Now;
 		date3=now.ToString("yyy/MM/dd HH:mm:ss");

@@ -181,6 +181,9 @@ public class StartupTests
     {
         World.New();
         var time = World.Add<TimeDateManager>("TimeDateManager");
+        var logOff = World.Add<LogOffDate>("LogOffDate");
+        Host.Step();
+        Assert.Equal("1/1/2015 00:00:00 AM", logOff.date);
         Host.Focus(false);
         var saved = DateTime.Parse(PlayerPrefs.GetString("LOGOFF", ""));
         Assert.InRange((DateTime.Now - saved).TotalSeconds, 0, 5);
