@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -91,6 +92,9 @@ public static class Scenes
         Add<LoginBonusMain>("LoginBonusMain", m => { m.check = check; m.bonusText = bonusText; });
     }
 
+    /// <summary>Where the room's six cat slots stand.</summary>
+    public static readonly Vector3[] CatSlots = Enumerable.Range(0, 6).Select(i => new Vector3(-2 + 2 * (i % 3), -1 - 2 * (i / 3), 0)).ToArray();
+
     /// <summary>The room: the cats in their slots, the furniture and the snack.</summary>
     public static void Room()
     {
@@ -100,7 +104,7 @@ public static class Scenes
         var cats = new GameObject[6];
         for (int i = 0; i < cats.Length; i++)
         {
-            cats[i] = Box("Neko" + (i + 1), "Neko", new Vector3(-2 + 2 * (i % 3), -1 - 2 * (i / 3), 0));
+            cats[i] = Box("Neko" + (i + 1), "Neko", CatSlots[i]);
             cats[i].AddComponent<Animator>();
             var anima = cats[i].AddComponent<NekoObjectAnimation>();
             cats[i].AddComponent<NekoObject>().anima = anima;

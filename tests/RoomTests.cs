@@ -9,8 +9,6 @@ using CANVAS = MainSceneCanvesManager.MAINSCENECANVAS_TYPE;
 
 public class RoomTests
 {
-    static Vector3[] Slots = Enumerable.Range(0, 6).Select(i => new Vector3(-2 + 2 * (i % 3), -1 - 2 * (i / 3), 0)).ToArray();
-
     [Fact]
     public void B1_TheRoomShowsTheSavedCatsPosesFurnitureAndFriendPointsAndIsDisplayOnlyOutsideMain()
     {
@@ -145,7 +143,7 @@ public class RoomTests
             {
                 m.dateCatcherObj = catcher.gameObject; m.selectObj = select;
                 m.nekoObjectMakerObj = GameObject.Find("NekoObjectMaker"); m.furnitureObjectMakerObj = GameObject.Find("FurnitureObjectMaker");
-                m.normalGoodsPos = Slots;
+                m.normalGoodsPos = Scenes.CatSlots;
                 m.furnitureGoodsPos = Enumerable.Range(0, 9).Select(i => new Vector3(-3 + 3 * (i % 3), 4 - 2 * (i / 3), 0)).ToArray();
                 m.furnitureSize = Enum.GetValues(typeof(FurnitureSize.FURNITURE_SIZE)).Cast<FurnitureSize.FURNITURE_SIZE>().Skip(1).ToArray();
             });
@@ -210,7 +208,7 @@ public class RoomTests
             maker.SetActive(false);
             maker.AddComponent<TouchCollider2D>();
             var m = maker.AddComponent<SelectNekoPositionMaker>();
-            m.setObj = set; m.makePosNum = 6; m.setPos = Slots;
+            m.setObj = set; m.makePosNum = 6; m.setPos = Scenes.CatSlots;
             maker.SetActive(true);
             World.Add<SelectNekoPositionMain>("SelectNekoPositionMain", s => { s.setNekoPosiotionMakerObj = maker; s.cameraMoveObj = cam; s.pinchObj = cam; });
         };

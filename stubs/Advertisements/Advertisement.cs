@@ -13,16 +13,14 @@ namespace UnityEngine.Advertisements
 
     public static class Advertisement
     {
-        internal static int shown;
         public static bool isInitialized { get; private set; }
         public static void Initialize(string appId, bool testMode = false) { isInitialized = true; }
         public static bool IsReady() { return isInitialized; }
         public static bool IsReady(string placementId) { return isInitialized; }
         public static void Show(string placementId, ShowOptions options)
         {
-            shown++;
             if (options != null && options.resultCallback != null) options.resultCallback(ShowResult.Finished);
         }
-        internal static void Reset() { isInitialized = false; shown = 0; }
+        internal static void Reset() { isInitialized = false; }
     }
 }

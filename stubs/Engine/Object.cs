@@ -246,7 +246,6 @@ namespace UnityEngine
             parent_.children.Remove(this);
             parent_.children.Insert(Math.Max(0, Math.Min(index, parent_.children.Count)), this);
         }
-        internal int GetSiblingIndex() { return parent_ == null ? 0 : parent_.children.IndexOf(this); }
         public void SetAsFirstSibling() { SetSiblingIndex(0); }
         public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
         public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
