@@ -3,8 +3,9 @@
  * shows or hides it as this object changes state. Start looks up the object named
  * "AdfurikunUtility". If it is found, Start registers the banner at a position scaled from a
  * 720x1080 layout and shows it. After that, banner index 0 is hidden whenever a fade is running
- * and when this object is disabled or destroyed, and shown again when it is re-enabled. If the
- * utility object is missing, adfurikun stays null and every later call does nothing.
+ * and when this object is disabled or destroyed, and shown again when the fade ends or it is
+ * re-enabled. If the utility object is missing, adfurikun stays null and every later call does
+ * nothing.
  */
 using UnityEngine;
 
@@ -20,6 +21,7 @@ public class AdfurikunManager : MonoBehaviour
     const float targetScreenHeight = 1080.0f;
 
     AdfurikunUtility adfurikun;  // アドフリくんのユーティリティスクリプトのインスタンス
+    bool hiddenByFade;  // フェードでバナーを隠したかどうか
 
     // アンドロイドのAppID
     [SerializeField]
@@ -79,8 +81,6 @@ public class AdfurikunManager : MonoBehaviour
 	// Update is called once per frame
 	void Update ()
     {
-        // While a fade is in progress, the hide call repeats every frame. Nothing in Update shows
-        // the banner again after the fade.
         if(adfurikun == null){
             return;
         }
@@ -89,6 +89,13 @@ public class AdfurikunManager : MonoBehaviour
         if(FadeManager.Instance.IsFadeing){
             // バナーを非表示にする
             HideBannerAd(0);
+            hiddenByFade = true;
+        }
+        // フェードが終わったとき
+        else if(hiddenByFade){
+            // バナーを表示する
+            ShowBannerAd(0);
+            hiddenByFade = false;
         }
 	}
 

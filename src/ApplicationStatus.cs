@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using System.Globalization;
 
 /// <summary>
 /// アプリの起動日とバージョン
@@ -32,10 +31,10 @@ public class ApplicationStatus : MonoBehaviour
         DontDestroyOnLoad(this.gameObject);
 
         //起動日（初回起動日は一度だけ記録する）
-        string now = DateTime.Now.ToString("o", CultureInfo.InvariantCulture);
-        LatestApplictionStartUpDate = DateTime.Parse(now, CultureInfo.InvariantCulture, DateTimeStyles.RoundtripKind);
-        FirstApplictionStartUpDate = DateTime.Parse(PlayerPrefs.GetString("FirstStartUpDate", now), CultureInfo.InvariantCulture, DateTimeStyles.RoundtripKind);
-        PlayerPrefs.SetString("FirstStartUpDate", FirstApplictionStartUpDate.ToString("o", CultureInfo.InvariantCulture));
+        string now = DateTime.Now.ToString();
+        LatestApplictionStartUpDate = DateTime.Parse(now);
+        FirstApplictionStartUpDate = DateTime.Parse(PlayerPrefs.GetString("FirstStartUpDate", now));
+        PlayerPrefs.SetString("FirstStartUpDate", FirstApplictionStartUpDate.ToString());
 
         //前回起動時のバージョンと今のバージョン
         ApplicationVertion = Application.version;

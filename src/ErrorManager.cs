@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections;
 
 /// <summary>
 /// エラー表示
@@ -26,6 +27,17 @@ public class ErrorManager : MonoBehaviour
     public void CreateLog(int type)
     {
         Debug.LogError("エラー : " + (ErrorLog.ERRORLOG_TYPE)type);
+        StartCoroutine(CreateLogCoroutine(type));
+    }
+
+    //エラーログのアセットバンドルを読み込んでから表示する
+    private IEnumerator CreateLogCoroutine(int type)
+    {
+        AssetManager.instance.LoadBundle("commonprefab");
+        while (!AssetManager.instance.IsBundleLoaded("commonprefab"))
+        {
+            yield return null;
+        }
         GameObject canvasObj = AssetManager.instance.GetAssetFromBundle("commonprefab", "ErrorLogCanvas") as GameObject;
         GameObject canvas = Instantiate(canvasObj);
         canvas.GetComponent<ErrorLog>().SetString((ErrorLog.ERRORLOG_TYPE)type);

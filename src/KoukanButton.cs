@@ -44,6 +44,7 @@ public class KoukanButton : MonoBehaviour {
 				{
 					imageComp.sprite = AssetManager.instance.GetSpriteFromBundle("itemresouce", ItemDateManager.Instance.GetSelectSpriteName(ID) );
 					cost.text = string.Empty + ItemDateManager.Instance.GetCost(ID);
+					exchangeObj.SetActive(false);
 				}
 				break;
 

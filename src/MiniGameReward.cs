@@ -22,6 +22,15 @@ public class MiniGameReward : MonoBehaviour
 
     private ANIMA_MODE mode = ANIMA_MODE.NEKO;
 
+    void Awake()
+    {
+        //ランキングから戻ったときは演出も報酬もない
+        if (!ResultSceneController.DoPlayAnima())
+        {
+            gameObject.SetActive(false);
+        }
+    }
+
     void Update()
     {
         //報酬を見せたらタップで閉じる

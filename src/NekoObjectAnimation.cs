@@ -105,8 +105,8 @@ public class NekoObjectAnimation : MonoBehaviour {
 
 		if ( Snack.Instance.IsSnackLocate == true && Snack.Instance.IsEatNeko == false ) {
 			UnityEngine.Random.seed = Environment.TickCount;
-			trigger = UnityEngine.Random.Range (0, 10);
-			if ( trigger == 0 ) {
+			int random = UnityEngine.Random.Range (0, 10);
+			if ( random == 0 ) {
 				Snack.Instance.IsEatNeko = true;
 				animator.SetTrigger ("Snack");
 				Num = 5;

@@ -326,6 +326,7 @@ public class OtherGamesTests
             set.SetActive(false);
             set.transform.SetParent(reward.transform, false);
             var getter = Games.Child(reward, "Getter").AddComponent<MiniGameRewardGetter>();
+            getter.easyProbabillity = new float[] { 0, 100 };        // item 2 once the tutorial is over
             var s = set.AddComponent<MiniGameRewardSet>();
             s.getter = getter; s.image = World.Add<Image>("RewardImage"); s.tagImage = World.Add<Image>("Tag"); s.tagSprite = new Sprite[2]; s.rewardName = World.Add<Text>("RewardName");
             var ball = Games.Child(reward, "Ball").AddComponent<MiniGameRewardBall>();
@@ -379,6 +380,14 @@ public class OtherGamesTests
         Assert.Equal(MiniGameRewardGetter.REWARD_TYPE.HP, drawn);
         Assert.Equal(1, PlayerDateManager.Instance.HeartNum);
         Assert.Equal(1, SaveManager.Instance.GetInt("RewardHP", 0, false));
+
+        GameManager.Instance.LoadLevel("PuzzleRanking", 0.3f);
+        World.RunUntil("PuzzleRanking");
+        World.Add<BackSceneButton>("Back", b => { b.sceneName = "PuzzleGameResult"; b.se = Games.Se; }).BackScene();
+        World.RunUntil("PuzzleGameResult");
+        Host.RunSeconds(2f);
+        Assert.Equal(0, ItemDateManager.Instance.GetItemNumberOfPossession(2));   // back from the ranking: no reward again
+        Assert.False(reward.activeSelf);
         Assert.Empty(Host.Exceptions);
     }
 }

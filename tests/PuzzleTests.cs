@@ -183,7 +183,7 @@ public class PuzzleTests
         GameOver();
         var cont = Object.FindObjectOfType<Continue>();
         cont.PushUseDnyatsubouButton();
-        Assert.True(World.Shown("BackImage/Continue"));
+        Assert.Equal("BackImage/Continue Button/Use", World.Shown());
         UseDonyatsubouChecker.Instance.Yes();
         Assert.Equal(0, ChargeItemManager.GetInstance().GetDonyatsubouCount());
         Assert.True(game.isContinue);
@@ -195,7 +195,7 @@ public class PuzzleTests
         Host.RunSeconds(20);
         GameOver();
         Object.FindObjectOfType<Continue>().PushUseDnyatsubouButton();
-        Assert.True(World.Shown("BackImage/NotEnoughDonyatsubou"));
+        Assert.Equal("BackImage/NotEnoughDonyatsubou Button/NotEnoughDonyatsubou", World.Shown());
         UseDonyatsubouChecker.Instance.No();
         Object.FindObjectOfType<Continue>().PushGiveUpButton();
         World.RunUntil("PuzzuleTitle");
@@ -207,12 +207,14 @@ public class PuzzleTests
     [Fact]
     public void C8_ARewardedVideoContinuesAMinigameThreeTimesADayAndTheBannerHidesWhileFading()
     {
-        World.Room();
-        var utility = World.Add<AdfurikunUtility>("AdfurikunUtility");
-        World.Add<AdfurikunManager>("AdfurikunManager");
+        World.New();
+        AdfurikunUtility utility = null;
+        World.Extra["Main"] = () => { utility = World.Add<AdfurikunUtility>("AdfurikunUtility"); World.Add<AdfurikunManager>("AdfurikunManager"); };
+        World.Boot();
         Host.Step();
         Assert.Single(utility.added);
-        Assert.Contains(0, utility.shown);
+        Assert.Contains(0, utility.shown);                           // shown once the fade into the room ends
+        PlayerDateManager.Instance.FinTutorial(1);
         Games.Register();
         GameManager.Instance.LoadLevel("PuzzuleTitle", 0.3f);
         Host.Step();

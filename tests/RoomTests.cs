@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -335,6 +336,22 @@ public class RoomTests
         Assert.Equal(5, Assert.Single(eating).PoseID);
         Assert.Equal(Snack.Instance.eatNekoPosition, eating[0].transform.localPosition);
         Assert.True(Snack.Instance.IsEatNeko);
+
+        // the snack out, as the room's scene sets it: the cats that do not eat take the snack odds, 70 / 30 / never asleep
+        World.Extra["Main"] = () => World.Set(Snack.Instance, "isSnackLocate", true);
+        var poses = new List<int>();
+        for (int i = 0; i < 40; i++)
+        {
+            foreach (int id in new[] { 1, 2 }) PlayerPrefs.DeleteKey("Neko" + id + "Trigger");
+            World.Restart();
+            World.Boot();
+            var cats = new[] { World.Cat(1), World.Cat(2) };
+            Assert.True(cats.Count(c => c.transform.localPosition == Snack.Instance.eatNekoPosition) <= 1);
+            poses.AddRange(cats.Where(c => c.transform.localPosition != Snack.Instance.eatNekoPosition).Select(c => c.PoseID));
+        }
+        Assert.Contains(1, poses);
+        Assert.Contains(2, poses);
+        Assert.DoesNotContain(4, poses);
     }
 
     [Fact]

@@ -31,7 +31,7 @@ public class ShopTests
 
         World.Click(new Vector3(0, 0, 0));                                   // too early: nothing
         Host.RunSeconds(1.1f);
-        World.Click(new Vector3(0, 0, 0));
+        World.Tap(new Vector3(0, 0, 0));                                     // a finger leaves it too
         World.RunUntil("Main");
 
         Login(6);
@@ -126,9 +126,19 @@ public class ShopTests
         Host.Step();
         Assert.True(chest.exchangeObj.activeSelf);                        // released: no second exchange
 
+        StampDateManager.Instance.AddStampCard(6);
+        maker.elementObj.Select(e => e.GetComponent<KoukanButton>()).First(b => b && b.ID == 9).ButtonPush();
+        World.Add<KoukanYes>("Yes4", y => y.exchengeCheck = check).ButtonPush();
         main.KoukanSort();
         Assert.Equal(1, maker.elementObj[0].GetComponent<KoukanButton>().ID);   // furniture S first now
         Assert.Equal(KoukanMain.EXCHANGE_TYPE.FURNITURE, maker.elementObj[0].GetComponent<KoukanButton>().type);
+        var tile = maker.elementObj[7].GetComponent<KoukanButton>();
+        Assert.True(tile.ID == 9 && tile.exchangeObj.activeSelf);
+        main.KoukanSort();                                                // item 1 takes the window's tile
+        Assert.Equal(KoukanMain.EXCHANGE_TYPE.ITEM, tile.type);
+        tile.ButtonPush();
+        World.Add<KoukanYes>("Yes5", y => y.exchengeCheck = check).ButtonPush();
+        Assert.Equal(2, ItemDateManager.Instance.GetItemNumberOfPossession(tile.ID));
     }
 
     [Fact]
@@ -142,13 +152,13 @@ public class ShopTests
 
         bool called = false;
         UseDonyatsubouChecker.CheckToUseDonyatsubou(UseDonyatsubouChecker.UseType.TradeHeart, 2, null, () => called = true);
-        Assert.True(World.Shown("BackImage/NotEnoughDonyatsubou"));
+        Assert.Equal("BackImage/NotEnoughDonyatsubou Button/NotEnoughDonyatsubou", World.Shown());
         checker.No();
         Assert.False(UseDonyatsubouChecker.isChecking);
 
         ChargeItemManager.GetInstance().AddDonyatsubouCount(2);
         UseDonyatsubouChecker.CheckToUseDonyatsubou(UseDonyatsubouChecker.UseType.TradeHeart, 2, null, () => called = true);
-        Assert.True(World.Shown("BackImage/Heart") && World.Shown("Button/Trade"));
+        Assert.Equal("BackImage/Heart Button/Trade", World.Shown());
         checker.Yes();
         Assert.True(called);
         Assert.Equal(1, ChargeItemManager.GetInstance().GetDonyatsubouCount());
@@ -182,7 +192,7 @@ public class ShopTests
         World.Tap(gage.transform.position);
         Assert.NotNull(GameObject.Find("TradeCanvas/Heart"));
         World.Add<TradeButton>("TradeHeart", b => b.seName = "005").PushButton("heart1");
-        Assert.True(World.Shown("BackImage/Heart"));
+        Assert.Equal("BackImage/Heart Button/Trade", World.Shown());
         World.Add<TradeButton>("Again", b => b.seName = "005").PushButton("card1");   // ignored while asking
         checker.Yes();
         Assert.Equal(5, PlayerDateManager.Instance.PlayerStamina);
@@ -191,7 +201,7 @@ public class ShopTests
         World.Add<DonyatuTradeStampButton>("TradeStamp", b => b.trade = tradeCanvas).ButtonPush();
         Assert.NotNull(GameObject.Find("TradeCanvas/StampCard"));
         World.Add<TradeButton>("TradeCard", b => b.seName = "005").PushButton("card1");
-        Assert.True(World.Shown("BackImage/Stamp"));
+        Assert.Equal("BackImage/Stamp Button/Trade", World.Shown());
         checker.Yes();
         Assert.Equal(1, StampDateManager.Instance.GetCardNum());
         Assert.Equal(1, ChargeItemManager.GetInstance().GetDonyatsubouCount());

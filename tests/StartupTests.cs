@@ -40,7 +40,8 @@ public class StartupTests
             Directory.CreateDirectory(Path.GetDirectoryName(copy));
             File.Copy(file, copy);
         }
-        File.AppendAllText(Path.Combine(bundles, "assetbundlelist", "AsstbundleList.txt"), "\r\nmissing");
+        string list = Path.Combine(bundles, "assetbundlelist", "AsstbundleList.txt");
+        File.WriteAllText(list, "missing\r\n" + File.ReadAllText(list));     // stuck before commonprefab
         World.Extra["Start"] = () => AssetManager.instance.assetBundleURL = bundles;
         World.Extra["Title"] = () => Object.FindObjectOfType<Title>().TIMEOUT = 1f;
         World.Boot("Title");

@@ -24,6 +24,7 @@ static class World
         Host.Reset(SaveFolder);
         Entered.Clear();
         Extra.Clear();
+        ResultSceneController.SetDoPlayAnima(true);     // as a new start of the game has it
     }
 
     /// <summary>The game quits and starts again on the same save folder.</summary>
@@ -83,10 +84,15 @@ static class World
         go.AddComponent<Canvas>();
         var back = new GameObject("BackImage");
         back.transform.SetParent(go.transform, false);
-        foreach (var n in new[] { "Continue", "Heart", "Stamp", "NotEnoughDonyatsubou", "BuyDonyatsubou" }) new GameObject(n).transform.SetParent(back.transform, false);
         var button = new GameObject("Button");
         button.transform.SetParent(go.transform, false);
-        foreach (var n in new[] { "Use", "Trade", "NotEnoughDonyatsubou", "BuyDonyatsubou" }) new GameObject(n).transform.SetParent(button.transform, false);
+        foreach (var (parent, names) in new[] { (back, new[] { "Continue", "Heart", "Stamp", "NotEnoughDonyatsubou", "BuyDonyatsubou" }), (button, new[] { "Use", "Trade", "NotEnoughDonyatsubou", "BuyDonyatsubou" }) })
+            foreach (var n in names)
+            {
+                var panel = new GameObject(n);
+                panel.SetActive(false);                 // hidden until the dialog shows its pair
+                panel.transform.SetParent(parent.transform, false);
+            }
         Add<SpriteRenderer>("ContentImage", null, go.transform);
         var checker = go.AddComponent<UseDonyatsubouChecker>();
         go.SetActive(true);
@@ -101,9 +107,11 @@ static class World
         return checker;
     }
 
-    public static bool Shown(string path)
+    /// <summary>The dialog's panels that show, as "BackImage/Heart Button/Trade".</summary>
+    public static string Shown()
     {
-        return UseDonyatsubouChecker.Instance.transform.FindChild(path).gameObject.activeSelf;
+        return string.Join(" ", new[] { "BackImage", "Button" }.SelectMany(p =>
+            UseDonyatsubouChecker.Instance.transform.FindChild(p).Cast<Transform>().Where(c => c.gameObject.activeSelf).Select(c => p + "/" + c.name)));
     }
 
     /// <summary>A tutorial image: a box on the Tutorial layer above the room.</summary>

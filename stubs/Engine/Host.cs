@@ -59,6 +59,10 @@ namespace UnityEngine
         {
             Input.touchList.Clear();
             Input.touchList.AddRange(touches);
+            // as the engine simulates the mouse with touches: the first finger is mouse button 0
+            if (touches.Length == 0) return;
+            Input.mousePosition = touches[0].position;
+            Input.held = touches[0].phase != TouchPhase.Ended && touches[0].phase != TouchPhase.Canceled;
         }
 
         public static void Focus(bool focus) { Broadcast("OnApplicationFocus", focus); }
