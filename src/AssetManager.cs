@@ -69,26 +69,36 @@ public class AssetManager : MonoBehaviour
         return bundles.ContainsKey(bundleName);
     }
 
+    //読み込みを始めて、読み込み終わるまで待つ
+    public IEnumerator WaitForBundle(string bundleName)
+    {
+        LoadBundle(bundleName);
+        while (!IsBundleLoaded(bundleName))
+        {
+            yield return null;
+        }
+    }
+
     public Object GetAssetFromBundle(string bundleName, string assetName)
     {
-        AssetBundle bundle;
-        if (!bundles.TryGetValue(bundleName, out bundle))
-        {
-            Debug.LogError(bundleName + " は読み込まれていません");
-            return null;
-        }
-        return bundle.LoadAsset(assetName);
+        AssetBundle bundle = GetLoadedBundle(bundleName);
+        return bundle == null ? null : bundle.LoadAsset(assetName);
     }
 
     public Sprite GetSpriteFromBundle(string bundleName, string spriteName)
     {
+        AssetBundle bundle = GetLoadedBundle(bundleName);
+        return bundle == null ? null : bundle.LoadAsset<Sprite>(spriteName);
+    }
+
+    private AssetBundle GetLoadedBundle(string bundleName)
+    {
         AssetBundle bundle;
         if (!bundles.TryGetValue(bundleName, out bundle))
         {
             Debug.LogError(bundleName + " は読み込まれていません");
-            return null;
         }
-        return bundle.LoadAsset<Sprite>(spriteName);
+        return bundle;
     }
 
     //読み込んだアセットバンドルを全て破棄する

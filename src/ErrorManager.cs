@@ -33,11 +33,7 @@ public class ErrorManager : MonoBehaviour
     //エラーログのアセットバンドルを読み込んでから表示する
     private IEnumerator CreateLogCoroutine(int type)
     {
-        AssetManager.instance.LoadBundle("commonprefab");
-        while (!AssetManager.instance.IsBundleLoaded("commonprefab"))
-        {
-            yield return null;
-        }
+        yield return StartCoroutine(AssetManager.instance.WaitForBundle("commonprefab"));
         GameObject canvasObj = AssetManager.instance.GetAssetFromBundle("commonprefab", "ErrorLogCanvas") as GameObject;
         GameObject canvas = Instantiate(canvasObj);
         canvas.GetComponent<ErrorLog>().SetString((ErrorLog.ERRORLOG_TYPE)type);

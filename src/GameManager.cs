@@ -60,11 +60,7 @@ public class GameManager : MonoBehaviour
     private IEnumerator LoadBundleAndLevel(string assetBundleName, string scene, float fadeTime)
     {
         isLoadingBundle = true;
-        AssetManager.instance.LoadBundle(assetBundleName);
-        while (!AssetManager.instance.IsBundleLoaded(assetBundleName))
-        {
-            yield return null;
-        }
+        yield return StartCoroutine(AssetManager.instance.WaitForBundle(assetBundleName));
         isLoadingBundle = false;
         LoadLevel(scene, fadeTime);
     }
