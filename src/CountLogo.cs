@@ -39,7 +39,7 @@ public class CountLogo : MonoBehaviour
 	//アニメを終了させる
 	public void FinshAnima ()
 	{
-		GetComponent<Animator>().gameObject.SetActive(true);
+		GetComponent<Animator>().gameObject.SetActive(false);
 	}
 
 	//カウントのSEを鳴らす

@@ -173,7 +173,7 @@ public class MiniGameRewardBall : MonoBehaviour {
             isChengeMoveMode = true;
         }
 
-        float x = -0.5f + moveX * timer;
+        float x = (endPos1.x - endPos2.x) + moveX * timer;
         float y = A * (x * x);
 
         gameObject.transform.position = new Vector3(endPos2.x + x, endPos2.y + y, 0);

@@ -133,9 +133,9 @@ public class MiniGameRewardGetter : MonoBehaviour {
 
         // 抽選
         bool rewardFlag = false;
+        Random.seed = (int)(System.DateTime.Now.Millisecond * 100);
         while (!rewardFlag)
         {
-            Random.seed = (int)(System.DateTime.Now.Millisecond * 100);
             float random = Random.Range(0, (float)100);
 
             for (int i = 0; i < probability.Length - 1; i++)

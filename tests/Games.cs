@@ -87,6 +87,17 @@ static class Games
         Host.Step();
     }
 
+    /// <summary>Input is taken at game over and a finger stays down for some frames: the title loads, once.</summary>
+    public static void HoldAtGameover(string title)
+    {
+        UnityEngine.Object.FindObjectOfType<GameoverLogo>().AcseptInput();
+        Host.Touch(new Vector3(320, 480, 0), TouchPhase.Began);
+        Host.Run(3);
+        Host.Touch(new Vector3(320, 480, 0), TouchPhase.Ended);
+        World.RunUntil(title);
+        Xunit.Assert.Empty(Host.Exceptions);
+    }
+
     public static void Result(string returnScene, string nextScene, string rankingScene)
     {
         var kira = Host.Prefab("KiraKira");

@@ -159,7 +159,7 @@ public class OtherGamesTests
             cards[0][0].Reverse(); cards[1][0].Reverse();
         }
         Assert.Equal("Gameover", game.nowStateName);
-        Assert.Empty(Host.Exceptions);
+        Games.HoldAtGameover("PictureMatchTitle");
     }
 
     static void StrokeCatTitle()
@@ -306,7 +306,7 @@ public class OtherGamesTests
         Games.CountEnds();
         Host.RunSeconds(6.5f);
         Assert.Equal("Gameover", Object.FindObjectOfType<StrokeCat.StrokeCatGameManager>().nowStateName);
-        Assert.Empty(Host.Exceptions);
+        Games.HoldAtGameover("NekoNadeTilte");
     }
 
     [Fact]

@@ -98,8 +98,8 @@ namespace Concentration
 
 			for (int i = 0; i < RankingManagerBase.rankNum; i++)
 			{
-				int newTime = Mathf.FloorToInt(newRankingData.clearTime);
-				int oldTime = Mathf.FloorToInt( rankingData[i].clearTime);
+				float newTime = Mathf.Floor(newRankingData.clearTime);
+				float oldTime = Mathf.Floor( rankingData[i].clearTime);
 
 				if (newTime < oldTime)
 				{

@@ -20,6 +20,8 @@ namespace Concentration
 		{
 
 			Debug.Log("げーむおーばー");
+			if (FadeManager.Instance.IsFadeing)
+				return;
 			if (!gameManager.CanAcceptInput())
 				return;
 

@@ -109,8 +109,8 @@ namespace Puzzle
 
             for (int i = 0; i < rankingDataList.Count; i++)
             {
-                int clearTime = Mathf.FloorToInt(result.time);
-                int time = Mathf.FloorToInt(rankingDataList[i].clearTime);
+                float clearTime = Mathf.Floor(result.time);
+                float time = Mathf.Floor(rankingDataList[i].clearTime);
 
                 //自分の記録が過去のより良い記録であるならランキングを更新する
                 if (clearTime < time)

@@ -16,6 +16,10 @@ namespace StrokeCat
 
 		public override void Update()
 		{
+			if (FadeManager.Instance.IsFadeing)
+			{
+				return;
+			}
 			if (!gameManager.CanAcceptInput())
 			{
 				return;

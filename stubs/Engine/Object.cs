@@ -55,12 +55,18 @@ namespace UnityEngine
         public static T Instantiate<T>(T original) where T : Object { return (T)Host.Instantiate(original, null); }
     }
 
+    public class MissingReferenceException : Exception
+    {
+        public MissingReferenceException(string message) : base(message) { }
+    }
+
     public class Component : Object
     {
         internal GameObject go;
         internal bool awoken;
-        public GameObject gameObject { get { return go; } }
-        public Transform transform { get { return go.transform; } }
+        // as the engine: a destroyed component's object can no longer be reached
+        public GameObject gameObject { get { if (destroyed) throw new MissingReferenceException(GetType().Name + " has been destroyed"); return go; } }
+        public Transform transform { get { return gameObject.transform; } }
         public string tag { get { return go.tag; } set { go.tag = value; } }
         internal override bool IsAlive { get { return !destroyed && go != null && !go.destroyed; } }
         public T GetComponent<T>() { return go.GetComponent<T>(); }

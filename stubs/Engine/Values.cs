@@ -101,6 +101,7 @@ namespace UnityEngine
         public static float Cos(float f) { return (float)Math.Cos(f); }
         public static float Min(float a, float b) { return a < b ? a : b; }
         public static int CeilToInt(float f) { return (int)Math.Ceiling(f); }
+        public static float Floor(float f) { return (float)Math.Floor(f); }
         public static int FloorToInt(float f) { return (int)Math.Floor(f); }
         public static int Clamp(int value, int min, int max) { return value < min ? min : value > max ? max : value; }
         internal static float Clamp01(float v) { return v < 0 ? 0 : v > 1 ? 1 : v; }
