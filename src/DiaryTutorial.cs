@@ -48,6 +48,8 @@ public class DiaryTutorial : MonoBehaviour {
             for(int i = 0; i < arrowObj.Length; i++) {
                 Destroy(arrowObj[i]);
             }
+            scrollRectcmp1.vertical = true;
+            scrollRectcmp2.vertical = true;
             Destroy(tutorialObj);
             Destroy(gameObject);
             return;

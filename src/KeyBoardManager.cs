@@ -63,6 +63,10 @@ public class KeyBoardManager : MonoBehaviour
 
 	public void Close()
 	{
+		if (isOpenKeyBoard)
+		{
+			keyBoard.active = false;
+		}
 		keyBoard = null;
 		isOpenKeyBoard = false;
 	}

@@ -133,7 +133,7 @@ public class MainSceneMain : MonoBehaviour {
 			return TOUCH_STATE.SINGLE;
 		}
 
-		return TOUCH_STATE.DEFAULT;
+		return TOUCH_STATE.CHECK;
 	}
 
 	/* タッチ状態シングルタッチ */

@@ -88,7 +88,7 @@ public class NekoObjectAnimation : MonoBehaviour {
 			}
 		}
 
-		UnityEngine.Random.seed = Environment.TickCount;
+		UnityEngine.Random.seed = Environment.TickCount + nekoID;
 		int trigger = UnityEngine.Random.Range (0, 100);
 
 		int[] odds;
@@ -104,7 +104,7 @@ public class NekoObjectAnimation : MonoBehaviour {
 		}
 
 		if ( Snack.Instance.IsSnackLocate == true && Snack.Instance.IsEatNeko == false ) {
-			UnityEngine.Random.seed = Environment.TickCount;
+			UnityEngine.Random.seed = Environment.TickCount + nekoID;
 			int random = UnityEngine.Random.Range (0, 10);
 			if ( random == 0 ) {
 				Snack.Instance.IsEatNeko = true;
@@ -185,7 +185,7 @@ public class NekoObjectAnimation : MonoBehaviour {
 
 		// スナックが置かれていたらここを通る
 		if ( Snack.Instance.IsSnackLocate == true && Snack.Instance.IsEatNeko == false ) {
-			UnityEngine.Random.seed = Environment.TickCount;
+			UnityEngine.Random.seed = Environment.TickCount + nekoID;
 			int random = UnityEngine.Random.Range (0, 10);
 			if ( random == 0 ) {
 				Snack.Instance.IsEatNeko = true;
@@ -198,7 +198,7 @@ public class NekoObjectAnimation : MonoBehaviour {
 			}
 		}
 
-		UnityEngine.Random.seed = Environment.TickCount;
+		UnityEngine.Random.seed = Environment.TickCount + nekoID;
 		int trigger = UnityEngine.Random.Range (0, 100);
 
 

@@ -52,7 +52,7 @@ public class NekoShot : MonoBehaviour {
 		//切り抜きたい範囲を指定
 		rect.Set (v1.x, v1.y, v2.x ,v2.y);
 
-		filename = "Test1111.png";
+		filename = "Diary" + (int)DiaryDateManager.Instance.GetFreeSpace(0) + ".png";
 		//フルパス
 		shotPath = GetShotPath() + filename;
 		AudioManager.Instance.Play("12_Shot");
@@ -92,9 +92,10 @@ public class NekoShot : MonoBehaviour {
 
 		//描画したバッファを保存して、pngに変換する
 		Texture2D tex = new Texture2D((int)width, (int)height, TextureFormat.RGB24, false);
-		tex.ReadPixels(new Rect(rect.x, rect.y, Screen.width, Screen.height), 0, 0);
+		tex.ReadPixels(new Rect(rect.x, rect.y, width, height), 0, 0);
 		tex.Apply();
 		byte[] pngDate = tex.EncodeToPNG();
+		Destroy(tex);
 		System.IO.File.WriteAllBytes(shotPath, pngDate);
 		int ID = (int)DiaryDateManager.Instance.GetFreeSpace(0);
 		DiaryDateManager.Instance.SetDiaryDate ( 0, ID, filename );

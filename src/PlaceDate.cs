@@ -6,13 +6,13 @@ public class PlaceDate : MonoBehaviour {
     public bool isUsing;
 
     //ネコのデータ
-    public int nekoID;
+    public int nekoID = -1;
 
     //グッズのデータ
-    public int goodsID;
+    public int goodsID = -1;
 
     //家具のデータ
-    public int furnitureID;
+    public int furnitureID = -1;
 
     // Use this for initialization
     void Awake () {
@@ -22,17 +22,7 @@ public class PlaceDate : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 
-        if (nekoID == -1)
-            { isUsing = false; }
-        else
-            { isUsing = true; }
-
-        if (goodsID == -1)
-            { isUsing = false; }
-        else
-            { isUsing = true; }
-
-        if (furnitureID == -1)
+        if (nekoID == -1 && goodsID == -1 && furnitureID == -1)
             { isUsing = false; }
         else
             { isUsing = true; }

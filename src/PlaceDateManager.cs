@@ -251,8 +251,8 @@ public class PlaceDateManager : MonoBehaviour {
         }
 
         PlaceDate _placeDate = nekoPlaceDates[index].GetComponent<PlaceDate>();
-        //もし、すでにグッズ置いていたらそのグッズの使用状態をFalseに
-        if (_placeDate.GetGoodsID() != -1)
+        //もし、すでに別のグッズ置いていたらそのグッズの使用状態をFalseに
+        if (_placeDate.GetGoodsID() != -1 && _placeDate.GetGoodsID() != ID)
         {
             GoodsDateManager.Instance.SetIsUsing(_placeDate.GetGoodsID(), false);
         }
@@ -367,10 +367,10 @@ public class PlaceDateManager : MonoBehaviour {
         { placeDateNum = nekoPlaceDateNum; }
 
         //置き場の数だけランダムに移動
+        Random.seed = (int)(Time.time * 100f);
         for (int i = 0; i < placeDateNum; ++i)
         {
             //ランダムに取得
-            Random.seed = (int)(Time.time * 100f);
             int rnd = Random.Range(0, placeDateNum);
 
             //その置き場と入れ替る

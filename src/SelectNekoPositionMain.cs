@@ -104,7 +104,7 @@ public class SelectNekoPositionMain : MonoBehaviour {
             cameraMoveObj.GetComponent<CameraMove>().MoveStart();
             return TOUCH_STATE.SINGLE;
         }
-        return TOUCH_STATE.DEFAULT;
+        return TOUCH_STATE.CHECK;
 
     }
     private TOUCH_STATE touchStateSingle()

@@ -84,11 +84,18 @@ public class RoomTests
         Host.Touch(screen, TouchPhase.Ended);
         Host.Step();
 
-        Object.FindObjectOfType<NekoShot>().Shot();
+        var camera = Object.FindObjectOfType<NekoShot>();
+        camera.Shot();
         Host.Step();
-        Assert.True(File.Exists(Path.Combine(Application.persistentDataPath, "Test1111.png")));
-        Assert.Equal("Test1111.png", DiaryDateManager.Instance.GetDiaryDate(0, 0));
+        string first = DiaryDateManager.Instance.GetDiaryDate(0, 0);
+        Assert.True(File.Exists(Path.Combine(Application.persistentDataPath, first)));
         Assert.Equal(1, DiaryDateManager.Instance.GetFreeSpace(0));
+        camera.StandUp();
+        camera.Shot();
+        Host.Step();
+        string second = DiaryDateManager.Instance.GetDiaryDate(0, 1);
+        Assert.NotEqual(first, second);                                   // the second photo keeps the first
+        Assert.True(File.Exists(Path.Combine(Application.persistentDataPath, first)) && File.Exists(Path.Combine(Application.persistentDataPath, second)));
 
         World.Add<NekoShotCloseButton>("Close", b => b.main = shot).ButtonPush();
         Assert.False(shot.nekoShotCanvas.activeSelf);
@@ -119,8 +126,11 @@ public class RoomTests
         Assert.Equal(new Vector3(0, 0, -10), cam.transform.position);
 
         FurnituresDateManager.Instance.SetIsUsing(9, true);
+        float full = cam.ScreenToWorldPoint(center).y - cam.ScreenToWorldPoint(center + new Vector3(0, -100, 0)).y;
+        Host.Touch(center, TouchPhase.Began);
+        Host.Run(2);                                  // the finger rests through the short check, then pans
         Drag(center, new Vector3(0, -100, 0));
-        Assert.True(cam.transform.position.y > 0.5f);
+        Assert.Equal(full, cam.transform.position.y, 3);
 
         Host.Touches(new Touch { position = new Vector2(300, 700), phase = TouchPhase.Began }, new Touch { position = new Vector2(340, 700), phase = TouchPhase.Began });
         Host.Run(3);
@@ -252,6 +262,8 @@ public class RoomTests
         Assert.False(NekoDateManager.Instance.GetIsUsing(1));
         Assert.DoesNotContain(Enumerable.Range(0, 6), i => PlaceDateManager.Instance.GetPlaceDateNekoID(i) == 1);
         Assert.False(dialog.gameObject.activeSelf);
+        Host.Step();
+        Assert.Equal(new[] { "NekoPlaceDate4" }, Object.FindObjectsOfType<PlaceDate>().Where(p => p.isUsing && p.name.StartsWith("NekoPlaceDate")).Select(p => p.name));
 
         Object.FindObjectsOfType<IrekaeButton>().Single(b => b.ID == 3).ButtonPusu();   // not released: no dialog
         Assert.False(dialog.gameObject.activeSelf);
@@ -383,6 +395,22 @@ public class RoomTests
 
         GameManager.Instance.LoadLevel("Collection", 0.3f);
         World.RunUntil("Collection");
+        Scenes.Camera();
+        World.Add<KeyBoardManager>("KeyBoardManager");
+        var scrolls = new[] { World.Add<ScrollRect>("Scroll1"), World.Add<ScrollRect>("Scroll2") };
+        var diaryImage = (GameObject)Object.Instantiate(World.Prefab("DiaryImage", "Tutorial"));
+        diaryImage.transform.position = new Vector3(0, 3, 0);
+        World.Add<DiaryTutorial>("DiaryTutorial", d =>
+        {
+            d.gameObject.AddComponent<TouchCollider2D>();
+            d.tutorialObj = diaryImage; d.selectNekObj = d.pictourialBookObj = d.diaryBookObj = new GameObject("Book");
+            d.arrowObj = new[] { new GameObject("A0"), new GameObject("A1"), new GameObject("A2") };
+            d.scrollRectcmp1 = scrolls[0]; d.scrollRectcmp2 = scrolls[1];
+        });
+        Assert.False(scrolls[0].vertical);
+        World.TapTutorial();
+        Assert.Null(GameObject.Find("DiaryTutorial"));
+        Assert.True(scrolls[0].vertical && scrolls[1].vertical);   // the lists scroll again
         GameManager.Instance.LoadLevel("Main", 0.3f);
         World.RunUntil("Main");
         World.TapTutorial();

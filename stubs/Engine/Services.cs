@@ -150,11 +150,12 @@ namespace UnityEngine
         public static bool hideInput { get; set; }
         public string text { get; set; }
         public bool done { get; internal set; }
+        public bool active { get; set; }
         internal static TouchScreenKeyboard last;
         public static TouchScreenKeyboard Open(string text, TouchScreenKeyboardType keyboardType = TouchScreenKeyboardType.Default,
             bool autocorrection = true, bool multiline = false, bool secure = false, bool alert = false, string textPlaceholder = "")
         {
-            return last = new TouchScreenKeyboard { text = text };
+            return last = new TouchScreenKeyboard { text = text, active = true };
         }
     }
 }
