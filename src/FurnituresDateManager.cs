@@ -4,7 +4,7 @@
  * getter or setter, because the array is built there and FinSetUp only turns true at its end.
  * Public methods take a furniture ID, find its row with a linear search, and read or change it.
  * Setters also write the matching PlayerPrefs key and save at once. IsRoomMagnifyFlag tells
- * whether any furniture of size SPECIAL is in use; SetUp computes it and SetIsUsing can raise it.
+ * whether any furniture of size SPECIAL is in use; SetUp computes it and SetIsUsing sets it.
  */
 using UnityEngine;
 using System;
@@ -211,8 +211,8 @@ public class FurnituresDateManager : MonoBehaviour
     }
     /// <summary>
     /// Updates the row in memory and writes 1 or 0 to its "U" key, saving at once. For a SPECIAL
-    /// piece the magnify flag is set to true; apart from SetUp, this is the only place that changes
-    /// it.
+    /// piece the magnify flag follows the new in-use flag; apart from SetUp, this is the only place
+    /// that changes it.
     /// </summary>
     public void SetIsUsing(int ID, bool flag)
     {
@@ -228,7 +228,7 @@ public class FurnituresDateManager : MonoBehaviour
 
         UnityEngine.PlayerPrefs.Save();
         if (furnituereDate.Size == FURNITURE_SIZE.SPECIAL)
-            this.IsRoomMagnifyFlag = true;
+            this.IsRoomMagnifyFlag = flag;
     }
 
     public bool GetIsUsing(int ID)
@@ -349,7 +349,7 @@ public class FurnituresDateManager : MonoBehaviour
             else
             {
                 // Each case looks the row's size up again by its ID and compares it with the
-                // requested size; a size with no case here reaches default and adds nothing.
+                // requested size.
                 switch (size)
                 {
                     case FURNITURE_SIZE.S:
@@ -360,6 +360,18 @@ public class FurnituresDateManager : MonoBehaviour
                         break;
                     case FURNITURE_SIZE.M:
                         if ((this.GetFurnitureSize(this.GetID(i))) == FURNITURE_SIZE.M)
+                        {
+                            furotureIDArray.Add(this.GetID(i));
+                        }
+                        break;
+                    case FURNITURE_SIZE.L:
+                        if ((this.GetFurnitureSize(this.GetID(i))) == FURNITURE_SIZE.L)
+                        {
+                            furotureIDArray.Add(this.GetID(i));
+                        }
+                        break;
+                    case FURNITURE_SIZE.MAT_S:
+                        if ((this.GetFurnitureSize(this.GetID(i))) == FURNITURE_SIZE.MAT_S)
                         {
                             furotureIDArray.Add(this.GetID(i));
                         }

@@ -156,7 +156,7 @@ public class ItemDateManager : MonoBehaviour
     {
         int arrayIndex = this.GetArrayIndexForID(ID);
         ItemDate itemDate = this.itemDate[arrayIndex];
-        itemDate.AddNumber(subNum);
+        itemDate.AddNumber(-subNum);
 
         UnityEngine.PlayerPrefs.SetInt("ITEM" + itemDate.ID + "NUMBER", itemDate.Number);//セーブ
         UnityEngine.PlayerPrefs.Save();

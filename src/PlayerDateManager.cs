@@ -315,6 +315,7 @@ public class PlayerDateManager : MonoBehaviour {
             {
                 HeartNum = 0;
             }
+            PlayerPrefs.SetInt("HEARTNUM", HeartNum);
         }
         
         return stamina;
@@ -384,7 +385,7 @@ public class PlayerDateManager : MonoBehaviour {
         TutorialFlag2 = LoadTutorialFlags(2);
         TutorialFlag3 = LoadTutorialFlags(3);
         TutorialFlag4 = LoadTutorialFlags(4);
-        TutorialFlag5 = TutorialFlag1;
+        TutorialFlag5 = LoadTutorialFlags(5);
     }
 
     /// <summary>

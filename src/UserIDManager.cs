@@ -92,6 +92,7 @@ public class UserIDManager : MonoBehaviour {
 		// Every byte is non-zero, so the result is at least 16,843,009, and id1 therefore never
 		// rounds down to zero.
 		rngRandom.GetNonZeroBytes(randomNumber);
+		rngRandom.Dispose();
 
 		uint number = System.BitConverter.ToUInt32(randomNumber, 0);
 		return number;

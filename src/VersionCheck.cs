@@ -125,8 +125,8 @@ public class VersionCheck : MonoBehaviour {
 			//サーバー上の最新のバージョンをint型に変換
 			int latestVersionNumber = int.Parse(latestVersionNumberText[i]);
 			
-			//プレイヤーが持っているゲーム内の現在のバージョンをint型に変換
-			int currentVersionNumber = int.Parse(currentVersionNumberText[i]);
+			//プレイヤーが持っているゲーム内の現在のバージョンをint型に変換（ない桁は0）
+			int currentVersionNumber = i < currentVersionNumberText.Length ? int.Parse(currentVersionNumberText[i]) : 0;
 			
 			//サーバー上の最新のものよりバージョンが小さいとき最新版ではない
 			if(latestVersionNumber > currentVersionNumber)

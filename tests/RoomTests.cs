@@ -140,6 +140,11 @@ public class RoomTests
             Host.Step();
         }
         Assert.Equal(2f, cam.orthographicSize);   // zoomed in to the limit
+
+        FurnituresDateManager.Instance.SetIsUsing(9, false);
+        var at = cam.transform.position;
+        Drag(center, new Vector3(0, -100, 0));
+        Assert.Equal(at, cam.transform.position);   // the special piece is out: the room stays put
         Assert.Empty(Host.Exceptions);
     }
 

@@ -66,7 +66,8 @@ public class StartupTests
         PlayerDateManager.Instance.FinTutorial(1);
         NekoDateManager.Instance.SetIsReleaseFlag(2, true);
         FurnituresDateManager.Instance.SetIsRelease(4, true);
-        ItemDateManager.Instance.AddItemNumberOfPossession(1, 2);
+        ItemDateManager.Instance.AddItemNumberOfPossession(1, 3);
+        ItemDateManager.Instance.SubItemNumberOfPossession(1, 1);
         StampDateManager.Instance.AddStampCard(3);
         PlayerPrefs.SetString("LOGINDAY", DateTime.Today.ToString());
         World.Restart();
@@ -78,6 +79,12 @@ public class StartupTests
         Assert.Equal(2, ItemDateManager.Instance.GetItemNumberOfPossession(1));
         Assert.Equal(3, StampDateManager.Instance.GetCardNum());
         Assert.True(PlayerDateManager.Instance.TutorialFlag1);
+
+        PlayerPrefs.SetInt("TUTORIALFLAG1", 0);      // the reward tutorial (5) ends before tutorial 1 does
+        PlayerDateManager.Instance.FinTutorial(5);
+        World.Restart();
+        World.Boot();
+        Assert.True(PlayerDateManager.Instance.TutorialFlag5);
     }
 
     [Fact]
@@ -106,6 +113,16 @@ public class StartupTests
         player.SetUp();
         Assert.Equal(5, player.PlayerStamina);
         Assert.Equal(1, player.HeartNum);
+
+        PlayerPrefs.SetInt("STAMINA", 3);
+        PlayerPrefs.SetString("STAMINATRIGGER", DateTime.Now.ToString());
+        player.SetUp();
+        Assert.Equal(4, player.PlayerStamina);      // the saved heart fills stamina, once
+        World.Restart();
+        player = World.Add<PlayerDateManager>("PlayerDateManager");
+        player.SetUp();
+        Assert.Equal(4, player.PlayerStamina);
+        Assert.Equal(0, player.HeartNum);
         Assert.Empty(Host.Exceptions);
     }
 
@@ -158,6 +175,7 @@ public class StartupTests
     [InlineData("1.0.0", true)]
     [InlineData("0.9.5", false)]
     [InlineData("1.2.0", true)]
+    [InlineData("1.0", true)]
     public void A6_TheVersionIsComparedWithTheShippedFile(string installed, bool latest)
     {
         World.New();

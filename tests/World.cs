@@ -58,6 +58,7 @@ static class World
     {
         New();
         Boot();
+        PlayerDateManager.Instance.FinTutorial(5);
         PlayerDateManager.Instance.FinTutorial(1);
         PlayerPrefs.SetString("LOGINDAY", DateTime.Today.ToString());
         setup?.Invoke();
