@@ -62,7 +62,7 @@ public class AudioManager : MonoBehaviour {
 	public void Play(AudioClip clip, bool isLoop = false)
 	{
 		AudioSource audio = audioMapAll[clip.name];
-		audio.volume = BGMVolume;
+		audio.volume = SEVolume;
 		audio.loop = isLoop;
 		audio.PlayOneShot(clip, 1.0f);
 	}
@@ -112,10 +112,11 @@ public class AudioManager : MonoBehaviour {
 	IEnumerator FadeOutSound(AudioSource source,float fadeTime)
 	{
 		float time = 0f;
+		float startVolume = source.volume;
 
 		while(time <= fadeTime)
 		{
-			float volume = Mathf.Lerp(1f,0f,time/fadeTime);
+			float volume = Mathf.Lerp(startVolume,0f,time/fadeTime);
 			source.volume = volume;
 			time += Time.deltaTime;
 

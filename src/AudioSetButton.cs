@@ -8,7 +8,7 @@ public class AudioSetButton : MonoBehaviour {
 
     // Use this for initialization
     void Awake () {
-        string controlFlag = PlayerPrefs.GetString("AudioControlFlag", "OFF");
+        string controlFlag = PlayerPrefs.GetString("AudioControlFlag", "ON");
         if (controlFlag == "OFF") {
             flag = false;
         } else if (controlFlag == "ON") {

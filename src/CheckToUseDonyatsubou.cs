@@ -24,6 +24,7 @@ public class CheckToUseDonyatsubou : MonoBehaviour
 		}
 		else
 		{
+			gameObject.SetActive( false );
 			Destroy( gameObject );
 		}
 	}

@@ -27,11 +27,13 @@ public class ItemPresenter : MonoBehaviour
 			if (presentDataTable == null)
 			{
 				Debug.Log("プレゼントはありません");
+				enabled = false;
 				Destroy(gameObject);
 			}
 		}
 		else
 		{
+			enabled = false;
 			Destroy(gameObject);
 		}
 	}

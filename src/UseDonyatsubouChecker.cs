@@ -56,8 +56,8 @@ public class UseDonyatsubouChecker : MonoBehaviour
 
     private void Awake()
     {
-        // A second copy, for example from reloading the scene that holds the dialog, destroys
-        // itself so only the first survives.
+        // A second copy, for example from reloading the scene that holds the dialog, hides and
+        // destroys itself so only the first survives and gets no messages.
         if (instance == null)
         {
             instance = this;
@@ -87,7 +87,10 @@ public class UseDonyatsubouChecker : MonoBehaviour
             gameObject.SetActive(false);
         }
         else
+        {
+            gameObject.SetActive(false);
             Destroy(this.gameObject);
+        }
     }
 
     /// <summary>

@@ -276,6 +276,9 @@ public class ShopTests
         World.Boot();
         Presents();
         Assert.Equal(6, ChargeItemManager.GetInstance().GetDonyatsubouCount());
+        World.Add<ItemPresenter>("ItemPresenter");      // no present table: it goes quietly
+        Host.Run(2);
+        Assert.Empty(Host.Exceptions);
     }
 
     [Fact]
@@ -339,11 +342,13 @@ public class ShopTests
         Assert.Equal(2, se.played.Count);
         audio.NormalPlay("game", true);
         Assert.True(bgm.isPlaying && bgm.loop);
+        audio.SetAllBGMVolume(0.25f);
         audio.Stop(new AudioClip { name = "game" }, 0.5f);
+        Host.Step();
+        Assert.InRange(bgm.volume, 0f, 0.25f);      // the fade starts from the music's own volume
         Host.RunSeconds(0.7f);
         Assert.False(bgm.isPlaying);
 
-        audio.SetAllBGMVolume(0.25f);
         World.Restart();
         World.Boot();
         Assert.Equal(0.5f, AudioManager.Instance.SEVolume);
