@@ -82,11 +82,8 @@ public class GoodsDate
         }
     }
 
-    /// <summary>
-    /// Exposed as ISReleaseFlag, with a capital S, and the manager uses that spelling.
-    /// </summary>
     private bool isReleaseFlag { get; set; }
-    public bool ISReleaseFlag {
+    public bool IsReleaseFlag {
         get {
             return this.isReleaseFlag;
         }

@@ -87,7 +87,7 @@ public class GoodsDateManager : MonoBehaviour
         {
             GoodsDate goodsDate = this.goodsDate[i];
             goodsDate.IsUseFlag = false;
-            goodsDate.ISReleaseFlag = false;//全て解放していないグッズにする。
+            goodsDate.IsReleaseFlag = false;//全て解放していないグッズにする。
         }
     }
 
@@ -138,11 +138,11 @@ public class GoodsDateManager : MonoBehaviour
             int GoodsReOnOk = UnityEngine.PlayerPrefs.GetInt("Goods" + goodsDate.ID + "R", 0);
             if (GoodsReOnOk == 0)//セーブしていなかったらfalse
             {
-                goodsDate.ISReleaseFlag = false;
+                goodsDate.IsReleaseFlag = false;
             }
             else//セーブしていたら
             {
-                goodsDate.ISReleaseFlag = true;
+                goodsDate.IsReleaseFlag = true;
             }
 
         }
@@ -210,11 +210,11 @@ public class GoodsDateManager : MonoBehaviour
     /// <summary>
     /// Same pattern as SetIsUsing, but for the unlocked flag and the "R" key.
     /// </summary>
-    public void SetIsRelese(int ID, bool flag)
+    public void SetIsRelease(int ID, bool flag)
     {
         int arrayIndex = this.GetArrayIndexForID(ID);
         GoodsDate goodsDate = this.goodsDate[arrayIndex];
-        goodsDate.ISReleaseFlag = flag;
+        goodsDate.IsReleaseFlag = flag;
 
         if (flag)
             UnityEngine.PlayerPrefs.SetInt("Goods" + goodsDate.ID + "R", 1);
@@ -228,7 +228,7 @@ public class GoodsDateManager : MonoBehaviour
         int arrayIndex = this.GetArrayIndexForID(ID);
 
         GoodsDate goodsDate = this.goodsDate[arrayIndex];
-        return goodsDate.ISReleaseFlag;
+        return goodsDate.IsReleaseFlag;
     }
 
     public Sprite GetSelectSpriteName(int ID)
@@ -304,13 +304,13 @@ public class GoodsDateManager : MonoBehaviour
     }
 
     /// <summary>     
-    /// 解放してないネコのIDを取得     
+    /// 解放してないグッズのIDを取得     
     /// </summary>     
-    /// <returns>解放していないネコID群</returns>     
-    public int[] GetNoReleaseNekoIDArray()
+    /// <returns>解放していないグッズID群</returns>     
+    public int[] GetNoReleaseGoodsIDArray()
     {
         // Collects locked IDs in table order.
-        System.Collections.Generic.List<int> noReleaseNekoIDArray = new System.Collections.Generic.List<int>();
+        System.Collections.Generic.List<int> noReleaseGoodsIDArray = new System.Collections.Generic.List<int>();
 
         for (int i = 0; i < goodsNum; i++)
         {
@@ -318,19 +318,19 @@ public class GoodsDateManager : MonoBehaviour
             //解放したか取得
             if (GetIsRelease(id) == false)
             {
-                noReleaseNekoIDArray.Add(id);
+                noReleaseGoodsIDArray.Add(id);
             }
         }
         // Returns null rather than an empty array when every entry is unlocked, so callers must
         // check for null.
-        if (noReleaseNekoIDArray.Count == 0)
+        if (noReleaseGoodsIDArray.Count == 0)
         {
             return null;
         }
-        int[] getIDs = new int[noReleaseNekoIDArray.Count];
-        for (int i = 0; i < noReleaseNekoIDArray.Count; i++)
+        int[] getIDs = new int[noReleaseGoodsIDArray.Count];
+        for (int i = 0; i < noReleaseGoodsIDArray.Count; i++)
         {
-            getIDs[i] = noReleaseNekoIDArray[i];
+            getIDs[i] = noReleaseGoodsIDArray[i];
         }
         return getIDs;
     }

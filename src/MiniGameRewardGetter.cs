@@ -63,7 +63,7 @@ public class MiniGameRewardGetter : MonoBehaviour {
         {
             rewardType = REWARD_TYPE.GOODS;
             rewardID = 1;
-            GoodsDateManager.Instance.SetIsRelese(rewardID, true);
+            GoodsDateManager.Instance.SetIsRelease(rewardID, true);
             return;
         }
 
@@ -94,7 +94,7 @@ public class MiniGameRewardGetter : MonoBehaviour {
 
         // 未開放のホムンクルスがあるかどうか
         bool GoodsFlag = true;
-        noReleaseGoodsIDArray = GoodsDateManager.Instance.GetNoReleaseNekoIDArray();
+        noReleaseGoodsIDArray = GoodsDateManager.Instance.GetNoReleaseGoodsIDArray();
 
         if (noReleaseGoodsIDArray == null)
             GoodsFlag = false;
@@ -192,7 +192,7 @@ public class MiniGameRewardGetter : MonoBehaviour {
                 break;
             case REWARD_TYPE.GOODS:
                 rewardID = GetRewardGoodsID();
-                GoodsDateManager.Instance.SetIsRelese(rewardID, true);
+                GoodsDateManager.Instance.SetIsRelease(rewardID, true);
                 break;
             case REWARD_TYPE.NONE:
                 rewardType = REWARD_TYPE.STAMP;
