@@ -287,7 +287,7 @@ public class PlayerDateManager : MonoBehaviour {
     {
         int stamina = PlayerPrefs.GetInt("STAMINA", 0);
 
-        if (stamina < 5)
+        if (stamina < STAMINA_MAX)
         {
             string _time = PlayerPrefs.GetString("STAMINATRIGGER", "1/1/2015 00:00:00 AM");
             triggerTime = DateTime.Parse(_time);
@@ -306,10 +306,10 @@ public class PlayerDateManager : MonoBehaviour {
         if(HeartNum > 0)
         {
             stamina += HeartNum;
-            if(stamina > 5)
+            if(stamina > STAMINA_MAX)
             {
-                HeartNum = stamina - 5;
-                stamina = 5;
+                HeartNum = stamina - STAMINA_MAX;
+                stamina = STAMINA_MAX;
             }
             else
             {
@@ -334,7 +334,7 @@ public class PlayerDateManager : MonoBehaviour {
         }
         else
         {
-            if(PlayerStamina == 5) { triggerTime = System.DateTime.Now; PlayerPrefs.SetString("STAMINATRIGGER", triggerTime.ToString()); }
+            if(PlayerStamina == STAMINA_MAX) { triggerTime = System.DateTime.Now; PlayerPrefs.SetString("STAMINATRIGGER", triggerTime.ToString()); }
             PlayerStamina--;
             SaveStamina();
         }
@@ -360,10 +360,10 @@ public class PlayerDateManager : MonoBehaviour {
         if(HeartNum > 0)
         {
             PlayerStamina += HeartNum;
-            if (PlayerStamina > 5)
+            if (PlayerStamina > STAMINA_MAX)
             {
-                HeartNum = PlayerStamina - 5;
-                PlayerStamina = 5;
+                HeartNum = PlayerStamina - STAMINA_MAX;
+                PlayerStamina = STAMINA_MAX;
             }
             else
             {
