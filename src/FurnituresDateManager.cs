@@ -128,40 +128,40 @@ public class FurnituresDateManager : MonoBehaviour
             // Columns are picked by casting FurnitureDateType values to indexes; int.Parse throws
             // on a non-number in ID or COST, which ends SetUp before FinSetUp is set.
             string[] columnString = strDate[i + 1].Split(',');
-            FurnitureDate furnituereDate = furnituresDate[i];
+            FurnitureDate furnitureDate = furnituresDate[i];
 
-            furnituereDate.ID = int.Parse(columnString[(int)FurnitureDateType.ID]);
-            furnituereDate.FurnitureName = columnString[(int)FurnitureDateType.NAME];
-            furnituereDate.DefaultSpriteName = columnString[(int)FurnitureDateType.DEFAULT_IMAGE];
-            furnituereDate.SelectSpriteName = columnString[(int)FurnitureDateType.SELECT_IMAGE];
-            furnituereDate.CheckSpriteName = columnString[(int)FurnitureDateType.CHECK_IMAGE];
-            furnituereDate.Size = this.LoadSize(columnString[(int)FurnitureDateType.SIZE]);
-            furnituereDate.Cost = int.Parse(columnString[(int)FurnitureDateType.COST]);
-            furnituereDate.StrDate = columnString[(int)FurnitureDateType.STRDATE];
-            furnituereDate.AssetBundleName = columnString[(int)FurnitureDateType.ASSET_BUNDLE_NAME];
+            furnitureDate.ID = int.Parse(columnString[(int)FurnitureDateType.ID]);
+            furnitureDate.FurnitureName = columnString[(int)FurnitureDateType.NAME];
+            furnitureDate.DefaultSpriteName = columnString[(int)FurnitureDateType.DEFAULT_IMAGE];
+            furnitureDate.SelectSpriteName = columnString[(int)FurnitureDateType.SELECT_IMAGE];
+            furnitureDate.CheckSpriteName = columnString[(int)FurnitureDateType.CHECK_IMAGE];
+            furnitureDate.Size = this.LoadSize(columnString[(int)FurnitureDateType.SIZE]);
+            furnitureDate.Cost = int.Parse(columnString[(int)FurnitureDateType.COST]);
+            furnitureDate.StrDate = columnString[(int)FurnitureDateType.STRDATE];
+            furnitureDate.AssetBundleName = columnString[(int)FurnitureDateType.ASSET_BUNDLE_NAME];
 
             // Keys join a prefix, the ID and a suffix: ID 12 uses "Furnirure12U" for in-use and
             // "Furnirure12R" for unlocked. A key never saved reads as 0, so new furniture starts
             // unused and locked; any non-zero value counts as true.
-            int UseFurOnOk = UnityEngine.PlayerPrefs.GetInt("Furnirure" + furnituereDate.ID + "U", 0);
+            int UseFurOnOk = UnityEngine.PlayerPrefs.GetInt("Furnirure" + furnitureDate.ID + "U", 0);
             if (UseFurOnOk == 0)//セーブしていなかったらfalse
             {
-                furnituereDate.IsUseFlag = false;
+                furnitureDate.IsUseFlag = false;
             }
             else//セーブしていたら
             {
-                furnituereDate.IsUseFlag = true;
+                furnitureDate.IsUseFlag = true;
             }
 
 
-            int FurReOnOk = UnityEngine.PlayerPrefs.GetInt("Furnirure" + furnituereDate.ID + "R", 0);
+            int FurReOnOk = UnityEngine.PlayerPrefs.GetInt("Furnirure" + furnitureDate.ID + "R", 0);
             if (FurReOnOk == 0)//セーブしていなかったらfalse
             {
-                furnituereDate.IsReleaseFlag = false;
+                furnitureDate.IsReleaseFlag = false;
             }
             else//セーブしていたら
             {
-                furnituereDate.IsReleaseFlag = true;
+                furnitureDate.IsReleaseFlag = true;
             }
         }
 
@@ -206,8 +206,8 @@ public class FurnituresDateManager : MonoBehaviour
     /// </summary>
     public int GetID(int index)
     {
-        FurnitureDate furnituereDate = furnituresDate[index];
-        return furnituereDate.ID;
+        FurnitureDate furnitureDate = furnituresDate[index];
+        return furnitureDate.ID;
     }
     /// <summary>
     /// Updates the row in memory and writes 1 or 0 to its "U" key, saving at once. For a SPECIAL
@@ -218,16 +218,16 @@ public class FurnituresDateManager : MonoBehaviour
     {
         int num = this.GetArrayIndexForID(ID);
 
-        FurnitureDate furnituereDate = furnituresDate[num];
-        furnituereDate.IsUseFlag = flag;
+        FurnitureDate furnitureDate = furnituresDate[num];
+        furnitureDate.IsUseFlag = flag;
 
         if (flag)
-            UnityEngine.PlayerPrefs.SetInt("Furnirure" + furnituereDate.ID + "U", 1);
+            UnityEngine.PlayerPrefs.SetInt("Furnirure" + furnitureDate.ID + "U", 1);
         else
-            UnityEngine.PlayerPrefs.SetInt("Furnirure" + furnituereDate.ID + "U", 0);
+            UnityEngine.PlayerPrefs.SetInt("Furnirure" + furnitureDate.ID + "U", 0);
 
         UnityEngine.PlayerPrefs.Save();
-        if (furnituereDate.Size == FURNITURE_SIZE.SPECIAL)
+        if (furnitureDate.Size == FURNITURE_SIZE.SPECIAL)
             this.IsRoomMagnifyFlag = flag;
     }
 
@@ -235,8 +235,8 @@ public class FurnituresDateManager : MonoBehaviour
     {
         int num = this.GetArrayIndexForID(ID);
 
-        FurnitureDate furnituereDate = furnituresDate[num];
-        return furnituereDate.IsUseFlag;
+        FurnitureDate furnitureDate = furnituresDate[num];
+        return furnitureDate.IsUseFlag;
     }
 
     /// <summary>
@@ -247,39 +247,39 @@ public class FurnituresDateManager : MonoBehaviour
     {
         int num = this.GetArrayIndexForID(ID);
 
-        FurnitureDate furnituereDate = furnituresDate[num];
-        return AssetManager.instance.GetSpriteFromBundle(furnituereDate.AssetBundleName, furnituereDate.DefaultSpriteName);
+        FurnitureDate furnitureDate = furnituresDate[num];
+        return AssetManager.instance.GetSpriteFromBundle(furnitureDate.AssetBundleName, furnitureDate.DefaultSpriteName);
     }
 
     public Sprite GetSelectOffSpriteName(int ID)
     {
         int num = this.GetArrayIndexForID(ID);
 
-        FurnitureDate furnituereDate = furnituresDate[num];
-        return AssetManager.instance.GetSpriteFromBundle(furnituereDate.AssetBundleName, furnituereDate.SelectSpriteName);
+        FurnitureDate furnitureDate = furnituresDate[num];
+        return AssetManager.instance.GetSpriteFromBundle(furnitureDate.AssetBundleName, furnitureDate.SelectSpriteName);
     }
 
     public Sprite GetCheckSpriteName(int ID)
     {
         int num = this.GetArrayIndexForID(ID);
 
-        FurnitureDate furnituereDate = furnituresDate[num];
-        return AssetManager.instance.GetSpriteFromBundle(furnituereDate.AssetBundleName, furnituereDate.CheckSpriteName);
+        FurnitureDate furnitureDate = furnituresDate[num];
+        return AssetManager.instance.GetSpriteFromBundle(furnitureDate.AssetBundleName, furnitureDate.CheckSpriteName);
     }
 
     public FURNITURE_SIZE GetFurnitureSize(int ID)
     {
         int num = this.GetArrayIndexForID(ID);
 
-        FurnitureDate furnituereDate = furnituresDate[num];
-        return furnituereDate.Size;
+        FurnitureDate furnitureDate = furnituresDate[num];
+        return furnitureDate.Size;
     }
     public int GetCost(int ID)
     {
         int num = this.GetArrayIndexForID(ID);
 
-        FurnitureDate furnituereDate = furnituresDate[num];
-        return furnituereDate.Cost;
+        FurnitureDate furnitureDate = furnituresDate[num];
+        return furnitureDate.Cost;
     }
     /// <summary>
     /// Same pattern as SetIsUsing but for the "R" key; it leaves the magnify flag alone.
@@ -288,32 +288,30 @@ public class FurnituresDateManager : MonoBehaviour
     {
         int num = this.GetArrayIndexForID(ID);
 
-        FurnitureDate furnituereDate = furnituresDate[num];
-        furnituereDate.IsReleaseFlag = flag;
+        FurnitureDate furnitureDate = furnituresDate[num];
+        furnitureDate.IsReleaseFlag = flag;
         if (flag)
-            UnityEngine.PlayerPrefs.SetInt("Furnirure" + furnituereDate.ID + "R", 1);
+            UnityEngine.PlayerPrefs.SetInt("Furnirure" + furnitureDate.ID + "R", 1);
         else
-            UnityEngine.PlayerPrefs.SetInt("Furnirure" + furnituereDate.ID + "R", 0);
+            UnityEngine.PlayerPrefs.SetInt("Furnirure" + furnitureDate.ID + "R", 0);
 
         UnityEngine.PlayerPrefs.Save();
-        if (flag == false)
-            return;
     }
 
     public bool GetIsRelease(int ID)
     {
         int num = this.GetArrayIndexForID(ID);
 
-        FurnitureDate furnituereDate = furnituresDate[num];
-        return furnituereDate.IsReleaseFlag;
+        FurnitureDate furnitureDate = furnituresDate[num];
+        return furnitureDate.IsReleaseFlag;
     }
 
     public string GetStrDate(int ID)
     {
         int num = this.GetArrayIndexForID(ID);
 
-        FurnitureDate furnituereDate = furnituresDate[num];
-        return furnituereDate.StrDate;
+        FurnitureDate furnitureDate = furnituresDate[num];
+        return furnitureDate.StrDate;
     }
     /// <summary>
     /// Linear search in table order, so the first row with a matching ID wins. An ID not in the
@@ -338,13 +336,13 @@ public class FurnituresDateManager : MonoBehaviour
     {
         // With the default NONE, every ID is returned in table order; any other size keeps only
         // rows whose stored size equals it.
-        List<int> furotureIDArray = new List<int>();
+        List<int> furnitureIDArray = new List<int>();
 
         for (int i = 0; i < this.furnituresDate.Length; i++)
         {
             if (size == FURNITURE_SIZE.NONE)
             {
-                furotureIDArray.Add(this.GetID(i));
+                furnitureIDArray.Add(this.GetID(i));
             }
             else
             {
@@ -355,55 +353,55 @@ public class FurnituresDateManager : MonoBehaviour
                     case FURNITURE_SIZE.S:
                         if ((this.GetFurnitureSize(this.GetID(i))) == FURNITURE_SIZE.S)
                         {
-                            furotureIDArray.Add(this.GetID(i));
+                            furnitureIDArray.Add(this.GetID(i));
                         }
                         break;
                     case FURNITURE_SIZE.M:
                         if ((this.GetFurnitureSize(this.GetID(i))) == FURNITURE_SIZE.M)
                         {
-                            furotureIDArray.Add(this.GetID(i));
+                            furnitureIDArray.Add(this.GetID(i));
                         }
                         break;
                     case FURNITURE_SIZE.L:
                         if ((this.GetFurnitureSize(this.GetID(i))) == FURNITURE_SIZE.L)
                         {
-                            furotureIDArray.Add(this.GetID(i));
+                            furnitureIDArray.Add(this.GetID(i));
                         }
                         break;
                     case FURNITURE_SIZE.MAT_S:
                         if ((this.GetFurnitureSize(this.GetID(i))) == FURNITURE_SIZE.MAT_S)
                         {
-                            furotureIDArray.Add(this.GetID(i));
+                            furnitureIDArray.Add(this.GetID(i));
                         }
                         break;
                     case FURNITURE_SIZE.MAT_M:
                         if ((this.GetFurnitureSize(this.GetID(i))) == FURNITURE_SIZE.MAT_M)
                         {
-                            furotureIDArray.Add(this.GetID(i));
+                            furnitureIDArray.Add(this.GetID(i));
                         }
                         break;
                     case FURNITURE_SIZE.MAT_L:
                         if ((this.GetFurnitureSize(this.GetID(i))) == FURNITURE_SIZE.MAT_L)
                         {
-                            furotureIDArray.Add(this.GetID(i));
+                            furnitureIDArray.Add(this.GetID(i));
                         }
                         break;
                     case FURNITURE_SIZE.CHEST:
                         if ((this.GetFurnitureSize(this.GetID(i))) == FURNITURE_SIZE.CHEST)
                         {
-                            furotureIDArray.Add(this.GetID(i));
+                            furnitureIDArray.Add(this.GetID(i));
                         }
                         break;
                     case FURNITURE_SIZE.WALL:
                         if ((this.GetFurnitureSize(this.GetID(i))) == FURNITURE_SIZE.WALL)
                         {
-                            furotureIDArray.Add(this.GetID(i));
+                            furnitureIDArray.Add(this.GetID(i));
                         }
                         break;
                     case FURNITURE_SIZE.SPECIAL:
                         if ((this.GetFurnitureSize(this.GetID(i))) == FURNITURE_SIZE.SPECIAL)
                         {
-                            furotureIDArray.Add(this.GetID(i));
+                            furnitureIDArray.Add(this.GetID(i));
                         }
                         break;
                     default:
@@ -412,14 +410,14 @@ public class FurnituresDateManager : MonoBehaviour
             }
         }
 
-        return furotureIDArray;
+        return furnitureIDArray;
     }
     // 家具IDの配列を取得
     public List<int> GetReleaseFunituresID(FURNITURE_SIZE size = FURNITURE_SIZE.NONE)
     {
         // Same size filter as GetFurnitureIDArray, but it also keeps only unlocked rows; for
         // example, size M returns the IDs of M pieces whose "R" flag is true.
-        List<int> furotureIDArray = new List<int>();
+        List<int> furnitureIDArray = new List<int>();
 
         for (int i = 0; i < this.furnitureNum; i++)
         {
@@ -427,18 +425,18 @@ public class FurnituresDateManager : MonoBehaviour
             {
                 if (this.GetIsRelease(this.GetID(i)))
                 {
-                    furotureIDArray.Add(this.GetID(i));
+                    furnitureIDArray.Add(this.GetID(i));
                 }
             }
             else
             {
                 if (this.GetFurnitureSize(this.GetID(i)) == size && this.GetIsRelease(this.GetID(i)))
                 {
-                    furotureIDArray.Add(this.GetID(i));
+                    furnitureIDArray.Add(this.GetID(i));
                 }
             }
         }
 
-        return furotureIDArray;
+        return furnitureIDArray;
     }
 }
