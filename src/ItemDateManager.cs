@@ -48,12 +48,12 @@ public class ItemDateManager : MonoBehaviour
         // For example, a header, 3 rows and a trailing line break give 5 strings, so itemNum is 3.
         itemNum = strDate.Length - 1 - 1;//・最後が\0 ・最初の行は、変数名
 
-        IniItemDate();
+        InitItemDate();
         SetAllItemDate(strDate);
         this.FinSetUp = true;
     }
 
-    private void IniItemDate()
+    private void InitItemDate()
     {
         itemDate = new ItemDate[itemNum];
 
@@ -215,9 +215,7 @@ public class ItemDateManager : MonoBehaviour
         int[] getID = new int[itemDate.Length];
         for (int i = 0; i < itemDate.Length; i++)
         {
-            int id = this.GetID(i);
-
-            getID[i] = id;
+            getID[i] = this.GetID(i);
         }
         return getID;
     }

@@ -37,8 +37,8 @@ public class Title : MonoBehaviour {
             }
             if (assetBundleName[i] == "audio") {
                 //BGMをならしてAudioManagerを読み込んでおく
-                GameObject someObject = (GameObject)AssetManager.instance.GetAssetFromBundle("audio", "AudioManager");
-                Instantiate(someObject);
+                GameObject audioManagerPrefab = (GameObject)AssetManager.instance.GetAssetFromBundle("audio", "AudioManager");
+                Instantiate(audioManagerPrefab);
                 AudioManager.Instance.NormalPlay("main", true);
             }
         }
@@ -57,7 +57,7 @@ public class Title : MonoBehaviour {
             if (timer > TIMEOUT) {
                 timer = 0f;
                 errorFlag = true;
-                ErrorManager.Instance.CreateLog(3);
+                ErrorManager.Instance.CreateLog((int)ErrorLog.ERRORLOG_TYPE.TIMEOUT);
                 Debug.Log("タイムアウト");
                 yield break;
             }

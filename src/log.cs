@@ -30,8 +30,8 @@ public class log : MonoBehaviour
 	// Update is called once per frame
 	void Update ()
 	{
-		GameObject child = GameObject.Find("Main Camera");
-		gameObject.GetComponent<Canvas> ().worldCamera = child.GetComponent<Camera>();
+		GameObject cameraObject = GameObject.Find("Main Camera");
+		gameObject.GetComponent<Canvas> ().worldCamera = cameraObject.GetComponent<Camera>();
 
 		//ユーザ使用メモリ量(byte)
 		uint monoUsedSize = UnityEngine.Profiler.GetMonoUsedSize();
