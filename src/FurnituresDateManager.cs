@@ -143,8 +143,8 @@ public class FurnituresDateManager : MonoBehaviour
             // Keys join a prefix, the ID and a suffix: ID 12 uses "Furnirure12U" for in-use and
             // "Furnirure12R" for unlocked. A key never saved reads as 0, so new furniture starts
             // unused and locked; any non-zero value counts as true.
-            int UseFurOnOk = UnityEngine.PlayerPrefs.GetInt("Furnirure" + furnitureDate.ID + "U", 0);
-            if (UseFurOnOk == 0)//セーブしていなかったらfalse
+            int useFlag = UnityEngine.PlayerPrefs.GetInt("Furnirure" + furnitureDate.ID + "U", 0);
+            if (useFlag == 0)//セーブしていなかったらfalse
             {
                 furnitureDate.IsUseFlag = false;
             }
@@ -154,8 +154,8 @@ public class FurnituresDateManager : MonoBehaviour
             }
 
 
-            int FurReOnOk = UnityEngine.PlayerPrefs.GetInt("Furnirure" + furnitureDate.ID + "R", 0);
-            if (FurReOnOk == 0)//セーブしていなかったらfalse
+            int releaseFlag = UnityEngine.PlayerPrefs.GetInt("Furnirure" + furnitureDate.ID + "R", 0);
+            if (releaseFlag == 0)//セーブしていなかったらfalse
             {
                 furnitureDate.IsReleaseFlag = false;
             }
@@ -216,9 +216,9 @@ public class FurnituresDateManager : MonoBehaviour
     /// </summary>
     public void SetIsUsing(int ID, bool flag)
     {
-        int num = this.GetArrayIndexForID(ID);
+        int arrayIndex = this.GetArrayIndexForID(ID);
 
-        FurnitureDate furnitureDate = furnituresDate[num];
+        FurnitureDate furnitureDate = furnituresDate[arrayIndex];
         furnitureDate.IsUseFlag = flag;
 
         if (flag)
@@ -233,9 +233,9 @@ public class FurnituresDateManager : MonoBehaviour
 
     public bool GetIsUsing(int ID)
     {
-        int num = this.GetArrayIndexForID(ID);
+        int arrayIndex = this.GetArrayIndexForID(ID);
 
-        FurnitureDate furnitureDate = furnituresDate[num];
+        FurnitureDate furnitureDate = furnituresDate[arrayIndex];
         return furnitureDate.IsUseFlag;
     }
 
@@ -245,40 +245,40 @@ public class FurnituresDateManager : MonoBehaviour
     /// </summary>
     public Sprite GetDefaultSpriteName(int ID)
     {
-        int num = this.GetArrayIndexForID(ID);
+        int arrayIndex = this.GetArrayIndexForID(ID);
 
-        FurnitureDate furnitureDate = furnituresDate[num];
+        FurnitureDate furnitureDate = furnituresDate[arrayIndex];
         return AssetManager.instance.GetSpriteFromBundle(furnitureDate.AssetBundleName, furnitureDate.DefaultSpriteName);
     }
 
     public Sprite GetSelectOffSpriteName(int ID)
     {
-        int num = this.GetArrayIndexForID(ID);
+        int arrayIndex = this.GetArrayIndexForID(ID);
 
-        FurnitureDate furnitureDate = furnituresDate[num];
+        FurnitureDate furnitureDate = furnituresDate[arrayIndex];
         return AssetManager.instance.GetSpriteFromBundle(furnitureDate.AssetBundleName, furnitureDate.SelectSpriteName);
     }
 
     public Sprite GetCheckSpriteName(int ID)
     {
-        int num = this.GetArrayIndexForID(ID);
+        int arrayIndex = this.GetArrayIndexForID(ID);
 
-        FurnitureDate furnitureDate = furnituresDate[num];
+        FurnitureDate furnitureDate = furnituresDate[arrayIndex];
         return AssetManager.instance.GetSpriteFromBundle(furnitureDate.AssetBundleName, furnitureDate.CheckSpriteName);
     }
 
     public FURNITURE_SIZE GetFurnitureSize(int ID)
     {
-        int num = this.GetArrayIndexForID(ID);
+        int arrayIndex = this.GetArrayIndexForID(ID);
 
-        FurnitureDate furnitureDate = furnituresDate[num];
+        FurnitureDate furnitureDate = furnituresDate[arrayIndex];
         return furnitureDate.Size;
     }
     public int GetCost(int ID)
     {
-        int num = this.GetArrayIndexForID(ID);
+        int arrayIndex = this.GetArrayIndexForID(ID);
 
-        FurnitureDate furnitureDate = furnituresDate[num];
+        FurnitureDate furnitureDate = furnituresDate[arrayIndex];
         return furnitureDate.Cost;
     }
     /// <summary>
@@ -286,9 +286,9 @@ public class FurnituresDateManager : MonoBehaviour
     /// </summary>
     public void SetIsRelease(int ID, bool flag)
     {
-        int num = this.GetArrayIndexForID(ID);
+        int arrayIndex = this.GetArrayIndexForID(ID);
 
-        FurnitureDate furnitureDate = furnituresDate[num];
+        FurnitureDate furnitureDate = furnituresDate[arrayIndex];
         furnitureDate.IsReleaseFlag = flag;
         if (flag)
             UnityEngine.PlayerPrefs.SetInt("Furnirure" + furnitureDate.ID + "R", 1);
@@ -300,17 +300,17 @@ public class FurnituresDateManager : MonoBehaviour
 
     public bool GetIsRelease(int ID)
     {
-        int num = this.GetArrayIndexForID(ID);
+        int arrayIndex = this.GetArrayIndexForID(ID);
 
-        FurnitureDate furnitureDate = furnituresDate[num];
+        FurnitureDate furnitureDate = furnituresDate[arrayIndex];
         return furnitureDate.IsReleaseFlag;
     }
 
     public string GetStrDate(int ID)
     {
-        int num = this.GetArrayIndexForID(ID);
+        int arrayIndex = this.GetArrayIndexForID(ID);
 
-        FurnitureDate furnitureDate = furnituresDate[num];
+        FurnitureDate furnitureDate = furnituresDate[arrayIndex];
         return furnitureDate.StrDate;
     }
     /// <summary>

@@ -122,9 +122,9 @@ public class GoodsDateManager : MonoBehaviour
             goodsDate.AssetBundleName = columnString[(int)GoodsDateType.ASSET_BUNDLE_NAME];
 
             //使用フラグと解放フラグをロードする
-            int UseGoodsOnOk = UnityEngine.PlayerPrefs.GetInt("Goods" + goodsDate.ID + "U", 0);
+            int useFlag = UnityEngine.PlayerPrefs.GetInt("Goods" + goodsDate.ID + "U", 0);
             // A key never saved reads as 0, so goods the player has not touched start unused.
-            if (UseGoodsOnOk == 0)//セーブしていなかったらfalse
+            if (useFlag == 0)//セーブしていなかったらfalse
             {
                 goodsDate.IsUseFlag = false;
             }
@@ -135,8 +135,8 @@ public class GoodsDateManager : MonoBehaviour
 
 
             // For example, ID 7 is unlocked when "Goods7R" holds any non-zero value.
-            int GoodsReOnOk = UnityEngine.PlayerPrefs.GetInt("Goods" + goodsDate.ID + "R", 0);
-            if (GoodsReOnOk == 0)//セーブしていなかったらfalse
+            int releaseFlag = UnityEngine.PlayerPrefs.GetInt("Goods" + goodsDate.ID + "R", 0);
+            if (releaseFlag == 0)//セーブしていなかったらfalse
             {
                 goodsDate.IsReleaseFlag = false;
             }

@@ -94,7 +94,6 @@ public class UserIDManager : MonoBehaviour {
 		rngRandom.GetNonZeroBytes(randomNumber);
 		rngRandom.Dispose();
 
-		uint number = System.BitConverter.ToUInt32(randomNumber, 0);
-		return number;
+		return System.BitConverter.ToUInt32(randomNumber, 0);
 	}
 }
