@@ -81,14 +81,14 @@ public class CollectionDateManager : MonoBehaviour
     }
 
     //写真
-    public Sprite GetSpriteName(int index)
+    public Sprite GetSprite(int index)
     {
-        return NekoDateManager.Instance.GetExplainPhotoName(NekoDateManager.Instance.GetNekoID(index));
+        return NekoDateManager.Instance.GetExplainPhoto(NekoDateManager.Instance.GetNekoID(index));
     }
 
     //ボタンの画像
-    public Sprite GetSelectSpriteName(int index)
+    public Sprite GetSelectSprite(int index)
     {
-        return NekoDateManager.Instance.GetSelectOffSpriteName(NekoDateManager.Instance.GetNekoID(index));
+        return NekoDateManager.Instance.GetSelectOffSprite(NekoDateManager.Instance.GetNekoID(index));
     }
 }

@@ -30,7 +30,7 @@ public class CollectionPhoto : MonoBehaviour
 	// アクセサ
 	public void Open(int id)
 	{
-		image.sprite = CollectionDateManager.Instance.GetSpriteName(id);
+		image.sprite = CollectionDateManager.Instance.GetSprite(id);
 		gameObject.SetActive(true);
 
 		if( tutorialObj )	// チュートリアル中

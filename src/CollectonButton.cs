@@ -18,7 +18,7 @@ public class CollectonButton : MonoBehaviour
 		if (CollectionDateManager.Instance.GetIsRelease(id))
 		{
 			isRelease = true;
-			image.sprite=CollectionDateManager.Instance.GetSelectSpriteName (id);
+			image.sprite=CollectionDateManager.Instance.GetSelectSprite (id);
 		}
 		else
 		{

@@ -6,7 +6,7 @@ public class FurnitureObject : MonoBehaviour {
     public void SetData(int ID)
     {
         var sprite = this.gameObject.GetComponent<SpriteRenderer>();
-        sprite.sprite = FurnituresDateManager.Instance.GetDefaultSpriteName(ID);
+        sprite.sprite = FurnituresDateManager.Instance.GetDefaultSprite(ID);
 
         if(FurnituresDateManager.Instance.GetFurnitureSize(ID) == FurnitureSize.FURNITURE_SIZE.MAT_M)
         {

@@ -240,10 +240,10 @@ public class FurnituresDateManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Returns a loaded Sprite rather than a name: the row's bundle name and default sprite name
+    /// Returns a loaded Sprite: the row's bundle name and default sprite name
     /// are passed to AssetManager.
     /// </summary>
-    public Sprite GetDefaultSpriteName(int ID)
+    public Sprite GetDefaultSprite(int ID)
     {
         int arrayIndex = this.GetArrayIndexForID(ID);
 
@@ -251,7 +251,7 @@ public class FurnituresDateManager : MonoBehaviour
         return AssetManager.instance.GetSpriteFromBundle(furnitureDate.AssetBundleName, furnitureDate.DefaultSpriteName);
     }
 
-    public Sprite GetSelectOffSpriteName(int ID)
+    public Sprite GetSelectOffSprite(int ID)
     {
         int arrayIndex = this.GetArrayIndexForID(ID);
 
@@ -259,7 +259,7 @@ public class FurnituresDateManager : MonoBehaviour
         return AssetManager.instance.GetSpriteFromBundle(furnitureDate.AssetBundleName, furnitureDate.SelectSpriteName);
     }
 
-    public Sprite GetCheckSpriteName(int ID)
+    public Sprite GetCheckSprite(int ID)
     {
         int arrayIndex = this.GetArrayIndexForID(ID);
 

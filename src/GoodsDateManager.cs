@@ -231,14 +231,14 @@ public class GoodsDateManager : MonoBehaviour
         return goodsDate.IsReleaseFlag;
     }
 
-    public Sprite GetSelectSpriteName(int ID)
+    public Sprite GetSelectSprite(int ID)
     {
         int arrayIndex = this.GetArrayIndexForID(ID);
         GoodsDate goodsDate = this.goodsDate[arrayIndex];
         return AssetManager.instance.GetSpriteFromBundle(goodsDate.AssetBundleName, goodsDate.SelectSpriteName);
     }
 
-    public Sprite GetCheckSpriteName(int ID)
+    public Sprite GetCheckSprite(int ID)
     {
         int arrayIndex = this.GetArrayIndexForID(ID);
 

@@ -41,7 +41,7 @@ public class IrekaeButton : MonoBehaviour {
 			return;
 		}
 
-		if( ID != -1)  this.gameObject.GetComponent<UnityEngine.UI.Image>().sprite = NekoDateManager.Instance.GetSelectOffSpriteName(ID);
+		if( ID != -1)  this.gameObject.GetComponent<UnityEngine.UI.Image>().sprite = NekoDateManager.Instance.GetSelectOffSprite(ID);
 	}
 
 

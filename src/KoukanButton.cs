@@ -51,7 +51,7 @@ public class KoukanButton : MonoBehaviour {
 			case KoukanMain.EXCHANGE_TYPE.FURNITURE:
 				if( ID != -1) 
 				{
-					imageComp.sprite = FurnituresDateManager.Instance.GetSelectOffSpriteName(ID);
+					imageComp.sprite = FurnituresDateManager.Instance.GetSelectOffSprite(ID);
 					exchangeObj.SetActive(FurnituresDateManager.Instance.GetIsRelease(ID));
                     cost.text = string.Empty + FurnituresDateManager.Instance.GetCost(ID);
 				}

@@ -40,7 +40,7 @@ public class KoukanCheck : MonoBehaviour {
                 break;
 
             case KoukanMain.EXCHANGE_TYPE.FURNITURE:
-                checkItemImage.sprite = FurnituresDateManager.Instance.GetCheckSpriteName(ID);
+                checkItemImage.sprite = FurnituresDateManager.Instance.GetCheckSprite(ID);
                 cost = FurnituresDateManager.Instance.GetCost(ID);
 				costTextString.SetString(string.Empty + cost);
 				str = FurnituresDateManager.Instance.GetStrDate(ID).Split('/');

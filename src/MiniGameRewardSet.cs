@@ -55,13 +55,13 @@ public class MiniGameRewardSet : MonoBehaviour {
                 rewardName.text = "ねこ用ささみ １個";
                 break;
             case MiniGameRewardGetter.REWARD_TYPE.NEKOM:
-                image.sprite = NekoDateManager.Instance.GetCheckSpriteName(rewardID);
+                image.sprite = NekoDateManager.Instance.GetCheckSprite(rewardID);
                 tagImage.sprite = tagSprite[1];
                 SaveManager.Instance.SetInt("RewardNeko" + rewardID, 1, false);
                 rewardName.text = NekoDateManager.Instance.GetNekoName(rewardID);
                 break;
             case MiniGameRewardGetter.REWARD_TYPE.NEKOS:
-                image.sprite = NekoDateManager.Instance.GetCheckSpriteName(rewardID);
+                image.sprite = NekoDateManager.Instance.GetCheckSprite(rewardID);
                 tagImage.sprite = tagSprite[1];
                 SaveManager.Instance.SetInt("RewardNeko" + rewardID, 1, false);
                 rewardName.text = NekoDateManager.Instance.GetNekoName(rewardID);
@@ -90,7 +90,7 @@ public class MiniGameRewardSet : MonoBehaviour {
                 break;
             case MiniGameRewardGetter.REWARD_TYPE.GOODS:
                 tagImage.sprite = tagSprite[0];
-                image.sprite = GoodsDateManager.Instance.GetCheckSpriteName(rewardID);
+                image.sprite = GoodsDateManager.Instance.GetCheckSprite(rewardID);
                 SaveManager.Instance.SetInt("RewardGoods" + rewardID, 1, false);
                 rewardName.text = GoodsDateManager.Instance.GetName(rewardID);
                 break;

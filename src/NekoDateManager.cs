@@ -257,11 +257,11 @@ public class NekoDateManager : MonoBehaviour {
     //------------------------------------
 
     /// <summary>
-    /// ネコのデフォルトスプライト名を取得
+    /// ネコのデフォルトスプライトを取得
     /// </summary>
     /// <param name="ID"></param>
     /// <returns></returns>
-    public Sprite GetDefaultSpriteName(int ID)
+    public Sprite GetDefaultSprite(int ID)
     {
         NekoDate _nekoDate = nekoDate[GetArrayIndexForID(ID)];
 
@@ -269,11 +269,11 @@ public class NekoDateManager : MonoBehaviour {
     }
 
     /// <summary>
-    /// ネコの選択解除スプライト名を取得
+    /// ネコの選択解除スプライトを取得
     /// </summary>
     /// <param name="ID"></param>
     /// <returns></returns>
-    public Sprite GetSelectOffSpriteName(int ID)
+    public Sprite GetSelectOffSprite(int ID)
     {
         NekoDate _nekoDate = nekoDate[GetArrayIndexForID(ID)];
 
@@ -281,11 +281,11 @@ public class NekoDateManager : MonoBehaviour {
     }
 
     /// <summary>
-    /// ネコの選択スプライト名を取得
+    /// ネコの選択スプライトを取得
     /// </summary>
     /// <param name="ID"></param>
     /// <returns></returns>
-    public Sprite GetCheckSpriteName(int ID)
+    public Sprite GetCheckSprite(int ID)
     {
         NekoDate _nekoDate = nekoDate[GetArrayIndexForID(ID)];
 
@@ -293,11 +293,11 @@ public class NekoDateManager : MonoBehaviour {
     }
 
     /// <summary>
-    /// ネコの動くアニメーションのコントローラー名を読み込む
+    /// ネコの動くアニメーションのコントローラーを読み込む
     /// </summary>
     /// <param name="ID"></param>
     /// <returns></returns>
-    public RuntimeAnimatorController GetAnimatorName(int ID)
+    public RuntimeAnimatorController GetAnimator(int ID)
     {
         NekoDate _nekoDate = nekoDate[GetArrayIndexForID(ID)];
 
@@ -305,11 +305,11 @@ public class NekoDateManager : MonoBehaviour {
     }
 
     /// <summary>
-    /// ネコの説明スプライト名を取得
+    /// ネコの説明スプライトを取得
     /// </summary>
     /// <param name="ID"></param>
     /// <returns></returns>
-    public Sprite GetExplainPhotoName(int ID)
+    public Sprite GetExplainPhoto(int ID)
     {
         NekoDate _nekoDate = nekoDate[GetArrayIndexForID(ID)];
 
@@ -317,11 +317,11 @@ public class NekoDateManager : MonoBehaviour {
     }
 
     /// <summary>
-    /// ネコの説明スプライト名を取得
+    /// ネコの説明スプライトを取得
     /// </summary>
     /// <param name="ID"></param>
     /// <returns></returns>
-    public Sprite GetExplainSpriteName(int ID)
+    public Sprite GetExplainSprite(int ID)
     {
         NekoDate _nekoDate = nekoDate[GetArrayIndexForID(ID)];
 

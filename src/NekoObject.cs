@@ -63,7 +63,7 @@ public class NekoObject : MonoBehaviour {
 		NekoName = NekoDateManager.Instance.GetNekoName( NekoID );
 		isUsing = true;
 		spriteRender = GetComponent<SpriteRenderer>();
-		spriteRender.sprite = NekoDateManager.Instance.GetDefaultSpriteName( ID );
+		spriteRender.sprite = NekoDateManager.Instance.GetDefaultSprite( ID );
 	}
 
 	public void SetItemDate(int ID) {

@@ -36,7 +36,7 @@ public class NekoObjectAnimation : MonoBehaviour {
 
 		animator = GetComponent<Animator> ();
 		// アニメータコントローラーの設定
-		animator.runtimeAnimatorController = NekoDateManager.Instance.GetAnimatorName( nekoID );
+		animator.runtimeAnimatorController = NekoDateManager.Instance.GetAnimator( nekoID );
 
 		switch ( mode ) {
 		case NEKOANIMATION_MODE.DEFAULT:

@@ -17,7 +17,7 @@ public class NekoShotMain : MonoBehaviour
         nekoShotCanvas.SetActive(true);
 
         //タッチしたねこを同じポーズで表示する
-        nekoAnimator.runtimeAnimatorController = NekoDateManager.Instance.GetAnimatorName(nekoID);
+        nekoAnimator.runtimeAnimatorController = NekoDateManager.Instance.GetAnimator(nekoID);
         nekoAnimator.SetInteger("Toy", toyID);
         nekoAnimator.SetInteger("Pose", poseID);
         nekoAnimator.transform.position = position;

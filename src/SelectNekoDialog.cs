@@ -56,7 +56,7 @@ public class SelectNekoDialog : MonoBehaviour
 				break;
 		}
 
-		nekoImage.sprite = NekoDateManager.Instance.GetCheckSpriteName(ID);
+		nekoImage.sprite = NekoDateManager.Instance.GetCheckSprite(ID);
 	}
 
 	public void CloseDialog()
