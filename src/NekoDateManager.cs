@@ -169,12 +169,12 @@ public class NekoDateManager : MonoBehaviour {
             _nekoDate.GetStampNum = PlayerPrefs.GetInt("Neko" + _nekoDate.ID + "S", 0);
 
             //セットアップした時間
-            string _str2 = PlayerPrefs.GetString("Neko" + _nekoDate.ID + "T", DateTime.Now.ToString());
-            _nekoDate.SetUpTime = DateTime.Parse(_str2);
+            string setUpTimeStr = PlayerPrefs.GetString("Neko" + _nekoDate.ID + "T", DateTime.Now.ToString());
+            _nekoDate.SetUpTime = DateTime.Parse(setUpTimeStr);
 
             //仲間ポイントが増えた時間
-            string _str3 = PlayerPrefs.GetString("Neko" + _nekoDate.ID + "FT", DateTime.Now.ToString());
-            _nekoDate.FriendTime = DateTime.Parse(_str3);
+            string friendTimeStr = PlayerPrefs.GetString("Neko" + _nekoDate.ID + "FT", DateTime.Now.ToString());
+            _nekoDate.FriendTime = DateTime.Parse(friendTimeStr);
 
             //解放状態
             if (PlayerPrefs.GetInt("Neko" + _nekoDate.ID + "R", 0) == 0)
