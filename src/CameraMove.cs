@@ -15,14 +15,14 @@ public class CameraMove : MonoBehaviour {
 	bool touchFlag = false;				// タッチ中かどうか
 	public bool moveFlag;					// カメラ移動可能かどうか
 	Camera cameraComp;
-	MainCameraMoveLimit component;
+	MainCameraMoveLimit moveLimit;
 
 	// Use this for initialization
 	void Start () {
 		cameraComp = gameObject.GetComponent<Camera> ();
 		// MainCameraMoveLimit must sit on this same GameObject, because MoveUpdate calls it on
 		// every drag frame.
-		component = gameObject.GetComponent<MainCameraMoveLimit> ();
+		moveLimit = gameObject.GetComponent<MainCameraMoveLimit> ();
 	}
 
 	public bool MoveStart() {
@@ -82,14 +82,14 @@ public class CameraMove : MonoBehaviour {
 				//でもしたら移動量がマウスに代入されてる値より小さくなり、カメラも動かないので/100は外した
 
 				// カメラを移動する処理
-				Vector3 v3 = new Vector3 (touchCameraPos.x - pos.x, touchCameraPos.y - pos.y, cameraObj.transform.position.z);
+				Vector3 cameraPos = new Vector3 (touchCameraPos.x - pos.x, touchCameraPos.y - pos.y, cameraObj.transform.position.z);
 				// Subtracting the travel makes the scene follow the finger: a finger that moves
 				// from world x 2 to x 3 puts the camera 1 unit left of where it started.
-				cameraObj.transform.position = v3;
+				cameraObj.transform.position = cameraPos;
 
 				// The clamp runs after every move, so a drag never leaves the camera outside its
 				// allowed area.
-				component.CheckCameraPosition ();
+				moveLimit.CheckCameraPosition ();
 
 				return true;
 			}

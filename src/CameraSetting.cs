@@ -11,9 +11,8 @@ public class CameraSetting : MonoBehaviour
 	// Use this for initialization
 	void Awake ()
 	{
-		Camera cameraSize = gameObject.GetComponent<Camera> ();
-		Rect rect =  CalcAspect ();
-		cameraSize.rect=rect;
+		Camera cameraComp = gameObject.GetComponent<Camera> ();
+		cameraComp.rect = CalcAspect ();
 	}
 
 	private Rect CalcAspect()

@@ -38,21 +38,21 @@ public class NekoShot : MonoBehaviour {
 	public void Shot() {
 		Vector3 rectPosition = shotRect.transform.position;
 
-		Rect rect2 = new Rect(0.0f, 0.0f, 0, 0);
-		float rect2Width = 2.16f;		// 画像のサイズ
-		float rect2Height = 1.44f;
+		Rect worldRect = new Rect(0.0f, 0.0f, 0, 0);
+		float worldRectWidth = 2.16f;		// 画像のサイズ
+		float worldRectHeight = 1.44f;
 		
-		rect2.Set( (float)rectPosition.x - rect2Width , (float)rectPosition.y - rect2Height , (float)rectPosition.x + rect2Width , (float)rectPosition.y + rect2Height );
+		worldRect.Set( rectPosition.x - worldRectWidth , rectPosition.y - worldRectHeight , rectPosition.x + worldRectWidth , rectPosition.y + worldRectHeight );
 						
 		// ワールド座標からピクセル座標に変換
-		Vector2 v1 = _mainCamera.WorldToScreenPoint(new Vector3(rect2.x, rect2.y, -10));
+		Vector2 screenStart = _mainCamera.WorldToScreenPoint(new Vector3(worldRect.x, worldRect.y, -10));
 
-		Vector2 v2 = _mainCamera.WorldToScreenPoint(new Vector3(rect2.width, rect2.height, -10));
+		Vector2 screenEnd = _mainCamera.WorldToScreenPoint(new Vector3(worldRect.width, worldRect.height, -10));
 
 		//切り抜きたい範囲を指定
-		rect.Set (v1.x, v1.y, v2.x ,v2.y);
+		rect.Set (screenStart.x, screenStart.y, screenEnd.x ,screenEnd.y);
 
-		filename = "Diary" + (int)DiaryDateManager.Instance.GetFreeSpace(0) + ".png";
+		filename = "Diary" + DiaryDateManager.Instance.GetFreeSpace(0) + ".png";
 		//フルパス
 		shotPath = GetShotPath() + filename;
 		AudioManager.Instance.Play("12_Shot");
@@ -97,7 +97,7 @@ public class NekoShot : MonoBehaviour {
 		byte[] pngDate = tex.EncodeToPNG();
 		Destroy(tex);
 		System.IO.File.WriteAllBytes(shotPath, pngDate);
-		int ID = (int)DiaryDateManager.Instance.GetFreeSpace(0);
+		int ID = DiaryDateManager.Instance.GetFreeSpace(0);
 		DiaryDateManager.Instance.SetDiaryDate ( 0, ID, filename );
 		Dawn();
 	}

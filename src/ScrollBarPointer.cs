@@ -34,8 +34,7 @@ public class ScrollBarPointer : MonoBehaviour {
 			beforeSliderValue = slider.value;
 			beforeScrollObjY = scrollObjectRectTransform.anchoredPosition.y;
 		} else if(beforeScrollObjY != scrollObjectRectTransform.anchoredPosition.y) {
-            Vector2 tmpVector2 = scrollObjectRectTransform.anchoredPosition;
-            float pos = tmpVector2.y;
+            float pos = scrollObjectRectTransform.anchoredPosition.y;
             float newPos = pos / (scrollObjectRectTransform.sizeDelta.y - scrollHeight);
 			slider.value = newPos;
 			beforeSliderValue = slider.value;
