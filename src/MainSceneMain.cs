@@ -62,7 +62,7 @@ public class MainSceneMain : MonoBehaviour {
 		}
 
 		if ( nekoTouch == true && modeState == MODE_STATE.DEFAULT ) {
-			CheckNekoTouchTIme();
+			CheckNekoTouchTime();
 		}
 
 	}
@@ -157,7 +157,7 @@ public class MainSceneMain : MonoBehaviour {
 	}
 
 	/*　ねこを2秒間タッチしていたら */
-	private void CheckNekoTouchTIme() {
+	private void CheckNekoTouchTime() {
 
 		if (PlayerDateManager.Instance.TutorialFlag5 == false) {
 			return;
@@ -170,7 +170,7 @@ public class MainSceneMain : MonoBehaviour {
 			return;
 		}
 	
-		GameObject touchNekoObject = null;
+		GameObject nowTouchNekoObj = null;
 		Vector2 touchpos = new Vector2();
 		
 		int mask = LayerMask.GetMask("Neko");
@@ -181,11 +181,11 @@ public class MainSceneMain : MonoBehaviour {
 			touchpos = (Vector2)Camera.main.ScreenToWorldPoint(touch.position);
 			Collider2D pointCol = Physics2D.OverlapPoint(touchpos, mask);
 			if ( pointCol ) {
-				touchNekoObject = pointCol.transform.gameObject;
+				nowTouchNekoObj = pointCol.transform.gameObject;
 			}
 		}
 		
-		if ( touchNekoObject != null && touchNekoObj == touchNekoObject ) {
+		if ( nowTouchNekoObj != null && touchNekoObj == nowTouchNekoObj ) {
 			nekoTouchTimer += Time.deltaTime;
 			if ( nekoTouchTimer > 2.0f ) {
 				nekoTouch = false;
@@ -193,12 +193,12 @@ public class MainSceneMain : MonoBehaviour {
 				Vector3 nekoShotPos = new Vector3(touchpos.x, touchpos.y);
 				MainSceneCanvesManager.Instance.OpenCanvas(MainSceneCanvesManager.MAINSCENECANVAS_TYPE.SHOT);
 				
-				NekoObject nekoObj = touchNekoObject.GetComponent<NekoObject> ();
+				NekoObject nekoObj = nowTouchNekoObj.GetComponent<NekoObject> ();
 				if ( nekoObj.GoodsID == -1 ) {
-					nekoShotObj.GetComponent<NekoShotMain>().Open( touchNekoObject.GetComponent<NekoObject>().NekoID, 0,nekoObj.PoseID, nekoShotPos );
+					nekoShotObj.GetComponent<NekoShotMain>().Open( nowTouchNekoObj.GetComponent<NekoObject>().NekoID, 0,nekoObj.PoseID, nekoShotPos );
 				}
 				else {
-					nekoShotObj.GetComponent<NekoShotMain>().Open( touchNekoObject.GetComponent<NekoObject>().NekoID, GoodsDateManager.Instance.GetToyID(nekoObj.GoodsID),nekoObj.PoseID, nekoShotPos);
+					nekoShotObj.GetComponent<NekoShotMain>().Open( nowTouchNekoObj.GetComponent<NekoObject>().NekoID, GoodsDateManager.Instance.GetToyID(nekoObj.GoodsID),nekoObj.PoseID, nekoShotPos);
 				}
 			}
 		}

@@ -53,7 +53,7 @@ public class NekoObjectAnimation : MonoBehaviour {
 	// ねこがおもちゃを噛んでいないときのアニメーションを登録する
 	private int SetDefaultAnimation( int nekoID ) {
 
-		int Num = -1;
+		int poseID = -1;
 
 		int pose = SaveManager.Instance.GetInt(string.Concat("Neko",nekoID,"Pose"), 0, false);
 		string sleepDate = PlayerPrefs.GetString(string.Concat("Neko",nekoID,"Trigger"),"1/1/2015 00:00:00 AM");
@@ -61,30 +61,30 @@ public class NekoObjectAnimation : MonoBehaviour {
 		if ( 0 > DateTime.Now.CompareTo(poseTime.AddMinutes(5.0f)) ) {
 			if ( pose == 1 ) {
 				animator.SetTrigger( "Default1" );
-				Num = 1;
-				return Num;
+				poseID = 1;
+				return poseID;
 			}
 			else if ( pose == 2 ) {
 				animator.SetTrigger( "Default2" );
-				Num = 2;
-				return Num;
+				poseID = 2;
+				return poseID;
 			}
 			else if ( pose == 3 ) {
 				animator.SetTrigger( "Default1" );
-				Num = 1;
-				return Num;
+				poseID = 1;
+				return poseID;
 			}
 			else if ( pose == 4 ) {
 				animator.SetTrigger( "Sleep" );
-				Num = 4;
-				return Num;
+				poseID = 4;
+				return poseID;
 			}
 			else if ( pose == 5 && Snack.Instance.IsEatNeko == false ) {
 				Snack.Instance.IsEatNeko = true;
 				animator.SetTrigger( "Snack" );
-				Num = 5;
+				poseID = 5;
 				gameObject.transform.localPosition = Snack.Instance.eatNekoPosition;
-				return Num;
+				return poseID;
 			}
 		}
 
@@ -109,41 +109,41 @@ public class NekoObjectAnimation : MonoBehaviour {
 			if ( random == 0 ) {
 				Snack.Instance.IsEatNeko = true;
 				animator.SetTrigger ("Snack");
-				Num = 5;
+				poseID = 5;
 				gameObject.transform.localPosition = Snack.Instance.eatNekoPosition;
 				PlayerPrefs.SetString(string.Concat("Neko",nekoID,"Trigger"), DateTime.Now.ToString());
-				SaveManager.Instance.SetInt(string.Concat("Neko",nekoID,"Pose"), Num, false);
-				return Num;
+				SaveManager.Instance.SetInt(string.Concat("Neko",nekoID,"Pose"), poseID, false);
+				return poseID;
 			}
 		}
 
 		if ( trigger < odds[0])
 		{
 			animator.SetTrigger ("Default1");
-			Num = 1;
+			poseID = 1;
 		}
 		else if ( trigger < odds[1] )
 		{
 			animator.SetTrigger ("Default2");
-			Num = 2;
+			poseID = 2;
 		}
 		else if ( trigger < odds[2] )
 		{
 			animator.SetTrigger ("Sleep");
-			Num = 4;
+			poseID = 4;
 		}
 
 		PlayerPrefs.SetString(string.Concat("Neko",nekoID,"Trigger"), DateTime.Now.ToString());
-		SaveManager.Instance.SetInt(string.Concat("Neko",nekoID,"Pose"), Num ,false);
+		SaveManager.Instance.SetInt(string.Concat("Neko",nekoID,"Pose"), poseID ,false);
 
-		return Num;
+		return poseID;
 
 	}
 
 	// ねこがおもちゃを噛んだ時のアニメーションを登録する
 	private int SetGoodsAnimation( int nekoID,  int goodsID ) {
 
-		int Num = -1;
+		int poseID = -1;
 
 
 		int toyID = GoodsDateManager.Instance.GetToyID(goodsID);
@@ -155,30 +155,30 @@ public class NekoObjectAnimation : MonoBehaviour {
 		if ( 0 > DateTime.Now.CompareTo(poseTime.AddMinutes(5.0f)) ) {
 			if ( pose == 1 ) {
 				animator.SetTrigger( "Pose1" );
-				Num = 1;
-				return Num;
+				poseID = 1;
+				return poseID;
 			}
 			else if ( pose == 2 ) {
 				animator.SetTrigger( "Pose2" );
-				Num = 2;
-				return Num;
+				poseID = 2;
+				return poseID;
 			}
 			else if ( pose == 3 ) {
 				animator.SetTrigger( "Pose3" );
-				Num = 3;
-				return Num;
+				poseID = 3;
+				return poseID;
 			}
 			else if ( pose == 4 ) {
 				animator.SetTrigger( "GoodsSleep" );
-				Num = 4;
-				return Num;
+				poseID = 4;
+				return poseID;
 			}
 			else if ( pose == 5 && Snack.Instance.IsEatNeko == false ) {
 				Snack.Instance.IsEatNeko = true;
 				animator.SetTrigger( "GoodsSnack" );
-				Num = 5;
+				poseID = 5;
 				gameObject.transform.localPosition = Snack.Instance.eatNekoPosition;
-				return Num;
+				return poseID;
 			}
 
 		}
@@ -190,11 +190,11 @@ public class NekoObjectAnimation : MonoBehaviour {
 			if ( random == 0 ) {
 				Snack.Instance.IsEatNeko = true;
 				animator.SetTrigger ("GoodsSnack");
-				Num = 5;
+				poseID = 5;
 				gameObject.transform.localPosition = Snack.Instance.eatNekoPosition;
 				PlayerPrefs.SetString(string.Concat("Neko",nekoID,"Trigger"), DateTime.Now.ToString());
-				SaveManager.Instance.SetInt(string.Concat("Neko",nekoID,"Pose"), Num, false);
-				return Num;
+				SaveManager.Instance.SetInt(string.Concat("Neko",nekoID,"Pose"), poseID, false);
+				return poseID;
 			}
 		}
 
@@ -217,28 +217,28 @@ public class NekoObjectAnimation : MonoBehaviour {
 		if ( trigger < odds[0] )
 		{
 			animator.SetTrigger( "Pose1" );
-			Num = 1;
+			poseID = 1;
 		}
 		else if ( trigger < odds[1] )
 		{
 			animator.SetTrigger( "Pose2" );
-			Num = 2;
+			poseID = 2;
 		}
 		else if ( trigger < odds[2] )
 		{
 			animator.SetTrigger( "Pose3" );
-			Num = 3;
+			poseID = 3;
 		}
 		else if ( trigger < odds[3] )
 		{
 			animator.SetTrigger( "GoodsSleep" );
-			Num = 4;
+			poseID = 4;
 		}
 
 		PlayerPrefs.SetString(string.Concat("Neko",nekoID,"Trigger"), DateTime.Now.ToString());
-		SaveManager.Instance.SetInt(string.Concat("Neko",nekoID,"Pose"), Num,false);
+		SaveManager.Instance.SetInt(string.Concat("Neko",nekoID,"Pose"), poseID,false);
 
-		return Num;
+		return poseID;
 
 	}
 

@@ -18,19 +18,19 @@ public class NekoObjectMaker : MonoBehaviour {
 		// ねこマネージャー クラスから　nekosの情報をロードして使用する
 		for ( int i = 0; i < nekoObjectNum; i++ ) {
 			// 配置番号を見ないと、このねこが何かわからない
-			int nekoNum = PlaceDateManager.Instance.GetPlaceDateNekoID( i );
-			if (  nekoNum != -1 ) {
-				NekoObject nko = nekoObject[i].GetComponent<NekoObject>();
-				nko.SetNekoDate( nekoNum );
+			int nekoID = PlaceDateManager.Instance.GetPlaceDateNekoID( i );
+			if (  nekoID != -1 ) {
+				NekoObject neko = nekoObject[i].GetComponent<NekoObject>();
+				neko.SetNekoDate( nekoID );
 			}
 			else {
 				nekoObject[i].SetActive( false );
 			}
 
-			int goodsNum = PlaceDateManager.Instance.GetPlaceDateGoodsID( i );
-			if ( goodsNum != -1 ) {
-				NekoObject nko = nekoObject[i].GetComponent<NekoObject>();
-				nko.SetItemDate( goodsNum );
+			int goodsID = PlaceDateManager.Instance.GetPlaceDateGoodsID( i );
+			if ( goodsID != -1 ) {
+				NekoObject neko = nekoObject[i].GetComponent<NekoObject>();
+				neko.SetItemDate( goodsID );
 			}
 
 			//　メインシーン以外の場合には、Animatorなど不要なコンポーネントを削除する
