@@ -32,8 +32,8 @@ public class CameraControllerTutorial : MonoBehaviour {
 	}
 
 	void Update(){
-		GameObject TouchObj = TouchCollider2DManager.Instance.GetTouchGameObject("Tutorial");
-		if (TouchObj) {
+		GameObject touchObj = TouchCollider2DManager.Instance.GetTouchGameObject("Tutorial");
+		if (touchObj) {
 			Destroy (tutorialObj);
 			FurnituresDateManager.Instance.SetIsUsing (goodsDate.GoodsID, true);
 			PlayerDateManager.Instance.FinTutorial (3);

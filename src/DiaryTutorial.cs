@@ -15,7 +15,7 @@ public class DiaryTutorial : MonoBehaviour {
     public GameObject[] arrowObj;
 
     private TouchCollider2D touchCollider;
-    private bool flag;
+    private bool isKeyBoardOpen;
 
     void Awake() {
         if(PlayerDateManager.Instance.TutorialFlag1) {
@@ -55,13 +55,13 @@ public class DiaryTutorial : MonoBehaviour {
             return;
         }
 
-        if(!flag) {
+        if(!isKeyBoardOpen) {
             if(KeyBoardManager.Instance.IsOpenKeyBoard) {
-                flag = true;
+                isKeyBoardOpen = true;
             }
         } else {
             if(!KeyBoardManager.Instance.IsOpenKeyBoard) {
-                flag = false;
+                isKeyBoardOpen = false;
             }
         }
     }

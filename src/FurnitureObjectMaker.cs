@@ -12,11 +12,11 @@ public class FurnitureObjectMaker : MonoBehaviour {
     {
 		for (  int j = 0; j < furnitureObject.Length ; j++)
 		{
-			int tempID = PlaceDateManager.Instance.GetPlaceDateFurnitureID(j);
+			int furnitureID = PlaceDateManager.Instance.GetPlaceDateFurnitureID(j);
 
-			if(tempID != -1)
+			if(furnitureID != -1)
 			{
-				furnitureObject[ j ].GetComponent<FurnitureObject>().SetData( tempID );
+				furnitureObject[ j ].GetComponent<FurnitureObject>().SetData( furnitureID );
 			}
 			else
 			{

@@ -4,19 +4,19 @@ using UnityEngine.UI;
 public class GoodsTutorial : MonoBehaviour {
 
     public GameObject tutorialImageObj;
-    private GameObject Obj;
+    private GameObject tutorialImage;
 
     void Awake() {
         if(PlayerDateManager.Instance.TutorialFlag2) {
             Destroy(gameObject);
             return;
         }
-        Obj = (GameObject)Instantiate(tutorialImageObj);
+        tutorialImage = (GameObject)Instantiate(tutorialImageObj);
     }
 
     // Update is called once per frame
     void Update() {
-        if(Obj == null) {
+        if(tutorialImage == null) {
             Destroy(gameObject);
         }
     }

@@ -7,7 +7,7 @@ public class SelectCatDate : MonoBehaviour {
     public static SelectCatDate Instance;
 
     public int nekoID = -1;
-    private bool isDataPsssing = false;
+    private bool isDataPassing = false;
 
 
     void Awake()
@@ -20,24 +20,24 @@ public class SelectCatDate : MonoBehaviour {
         Instance = this;
         DontDestroyOnLoad(this.gameObject);
 
-        isDataPsssing = false;
+        isDataPassing = false;
     }
 
     public void CatchData(int ID)
     {
         nekoID = ID;
-        isDataPsssing = false;
+        isDataPassing = false;
     }
 
     public int  DataPassing()
     {
-        isDataPsssing = true;
+        isDataPassing = true;
         return nekoID;
     }
 
     public  void Update()
     {
-        if(isDataPsssing)
+        if(isDataPassing)
         {
             Destroy(this.gameObject);
             Instance = null;

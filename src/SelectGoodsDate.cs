@@ -8,7 +8,7 @@ public class SelectGoodsDate : MonoBehaviour {
 
     public GoodsSelect.GOODS_TYPE goodsType = GoodsSelect.GOODS_TYPE.NORMAL;
     public int goodsID = -1;
-    private bool isDataPsssing = false;
+    private bool isDataPassing = false;
 
 
     void Awake()
@@ -21,18 +21,18 @@ public class SelectGoodsDate : MonoBehaviour {
         Instance = this;
         DontDestroyOnLoad(this.gameObject);
 
-        isDataPsssing = false;
+        isDataPassing = false;
     }
 
     public int DataPassing()
     {
-        isDataPsssing = true;
+        isDataPassing = true;
         return goodsID;
     }
 
     public void Update()
     {
-        if(isDataPsssing)
+        if(isDataPassing)
         {
             Destroy(this.gameObject);
             Instance = null;

@@ -7,7 +7,7 @@ public class SelectGoodsPositionMain : MonoBehaviour {
     public GameObject setGoodsPosiotionMakerObj;
 
     //深さ優先設定によるカメラとの干渉問題用
-    private SetGoodsPositionMaker comp;
+    private SetGoodsPositionMaker maker;
 
     private enum MODE_STATE
     {
@@ -33,7 +33,7 @@ public class SelectGoodsPositionMain : MonoBehaviour {
 
     private void Start()
     {
-        comp = setGoodsPosiotionMakerObj.GetComponent<SetGoodsPositionMaker>();
+        maker = setGoodsPosiotionMakerObj.GetComponent<SetGoodsPositionMaker>();
     }
 
 
@@ -78,7 +78,7 @@ public class SelectGoodsPositionMain : MonoBehaviour {
         }
 
         //SetGoodsPositionMakerのタッチ判定処理
-        comp.TouchCheck();
+        maker.TouchCheck();
 
         //ルーム表示でないとカメラを移動できない
         if (!FurnituresDateManager.Instance.IsRoomMagnifyFlag)

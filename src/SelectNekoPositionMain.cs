@@ -7,7 +7,7 @@ public class SelectNekoPositionMain : MonoBehaviour {
     public GameObject setNekoPosiotionMakerObj;
 
     //深さ優先設定によるカメラとの干渉問題用
-    private SelectNekoPositionMaker comp;
+    private SelectNekoPositionMaker maker;
 
     private enum MODE_STATE
     {
@@ -33,7 +33,7 @@ public class SelectNekoPositionMain : MonoBehaviour {
 
     private void Awake()
     {
-        comp = setNekoPosiotionMakerObj.GetComponent<SelectNekoPositionMaker>();
+        maker = setNekoPosiotionMakerObj.GetComponent<SelectNekoPositionMaker>();
     }
 
 
@@ -79,7 +79,7 @@ public class SelectNekoPositionMain : MonoBehaviour {
         }
 
         //SelectNekoPositionMakerのタッチ判定処理
-        comp.TouchCheck();
+        maker.TouchCheck();
 
         return TOUCH_STATE.CHECK;
 

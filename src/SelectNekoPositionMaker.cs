@@ -21,7 +21,7 @@ public class SelectNekoPositionMaker : MonoBehaviour {
             //これを親として扱う
             setPosObj[i].transform.SetParent(transform, false);
             //IDを設置
-            setPosObj[i].GetComponent<SelectNekoPosition>().ID = i; ;
+            setPosObj[i].GetComponent<SelectNekoPosition>().ID = i;
             //猫が設置されていたら、タッチを消す
             if (PlaceDateManager.Instance.GetPlaceDateNekoID(i) != -1)
             {

@@ -86,17 +86,17 @@ public class SetGoodsPositionMaker : MonoBehaviour {
         string userName = GoodsDateManager.Instance.GetUserName(goodsID);
 
         //グッズデータMakerに繋ぎ行く
-        NekoObjectMaker comp = nekoObjectMakerObj.GetComponent<NekoObjectMaker>();
+        NekoObjectMaker maker = nekoObjectMakerObj.GetComponent<NekoObjectMaker>();
         //セット位置ボタンの数だけ回す
         for (int i = 0; i < posNum; i++)
         {
             //名前が違うならnonActive
-            if (comp.GetNekoObjectNekoName(i) != userName)
+            if (maker.GetNekoObjectNekoName(i) != userName)
             {
                 select[i].SetActive(false);
             }
             //設置場所にすでに家具があるか
-            else if (comp.GetNekoObjectActive(i))
+            else if (maker.GetNekoObjectActive(i))
             {
                 select[i].SetActive(true);
             }
@@ -126,11 +126,11 @@ public class SetGoodsPositionMaker : MonoBehaviour {
     {
         int posNum = furnitureGoodsPos.Length;
         //家具フラグを取得
-        FurnitureObjectMaker comp = furnitureObjectMakerObj.GetComponent<FurnitureObjectMaker>();
+        FurnitureObjectMaker maker = furnitureObjectMakerObj.GetComponent<FurnitureObjectMaker>();
         for (int i = 0; i < posNum; i++)
         {
             //家具が格納されているか
-            if (comp.GetFurnitureObjectActive(i))
+            if (maker.GetFurnitureObjectActive(i))
             {
                 //アクティブにしない
                 select[i].SetActive(false);
