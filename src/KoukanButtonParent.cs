@@ -98,9 +98,9 @@ public class KoukanButtonParent : MonoBehaviour {
 		GameObject.Destroy( element.GetComponent<UnityEngine.UI.Button>() );
 		GameObject.Destroy( element.GetComponent<KoukanButton>() );
 
-		foreach (var child in element.transform)
+		foreach (Transform child in element.transform)
 		{
-			GameObject.Destroy(((Transform)child).gameObject);
+			GameObject.Destroy(child.gameObject);
 		}
 	}
 
@@ -136,11 +136,11 @@ public class KoukanButtonParent : MonoBehaviour {
 
         for (int i = 0; i < ids.Count; i++)
         {
-            KoukanButton irekaeFurnitureButtonComp = element[j].GetComponent<KoukanButton>();
-			irekaeFurnitureButtonComp.ID   = ids[i];
-			irekaeFurnitureButtonComp.type = type;
-            irekaeFurnitureButtonComp.koukanCheckCanvasObj = exchangeCheckCanvasObj;
-			irekaeFurnitureButtonComp.SetImage();
+            KoukanButton koukanButtonComp = element[j].GetComponent<KoukanButton>();
+			koukanButtonComp.ID   = ids[i];
+			koukanButtonComp.type = type;
+            koukanButtonComp.koukanCheckCanvasObj = exchangeCheckCanvasObj;
+			koukanButtonComp.SetImage();
             j++;
         }
 

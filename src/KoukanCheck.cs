@@ -76,8 +76,8 @@ public class KoukanCheck : MonoBehaviour {
                 break;
         }
 
-        int num = StampDateManager.Instance.GetCardNum();
-        if(cost > num)
+        int cardNum = StampDateManager.Instance.GetCardNum();
+        if(cost > cardNum)
         {
             //スタンプカードの数足りない
             GameObject canvasObj = AssetManager.instance.GetAssetFromBundle("commonprefab", "ErrorLogCanvas") as GameObject;
