@@ -133,10 +133,10 @@ public class AdfurikunManager : MonoBehaviour
     void InitAd()
     {
         // 広告を表示する
-        Vector2 scale = GetAdPos(adOffsetPos);
+        Vector2 adPos = GetAdPos(adOffsetPos);
         // The position passed is the scaled screen point from GetAdPos, while adSize is passed as
         // authored, without scaling.
-        adfurikun.addCustomSizeAd(androidAppID, scale.x, scale.y, adSize.x, adSize.y, transrationType, false);
+        adfurikun.addCustomSizeAd(androidAppID, adPos.x, adPos.y, adSize.x, adSize.y, transrationType, false);
         ShowBannerAd(0);
     }
 
@@ -179,8 +179,8 @@ public class AdfurikunManager : MonoBehaviour
         Vector2 adPos = new Vector2(Screen.width*0.5f, Screen.height*0.5f);
 
         // 対象デバイスと実行デバイスの比を求める
-        float scaleW = (float)Screen.width / targetScreenWidth;
-        float scaleH = (float)Screen.height / targetScreenHeight;
+        float scaleW = Screen.width / targetScreenWidth;
+        float scaleH = Screen.height / targetScreenHeight;
 
         // アスペクト比のズレから補正値を求める
         adPos.x += offset.x * scaleW * Camera.main.rect.width;

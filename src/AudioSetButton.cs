@@ -4,17 +4,17 @@ using UnityEngine.UI;
 public class AudioSetButton : MonoBehaviour {
 
     public Text text;
-    private bool flag;
+    private bool isSoundOn;
 
     // Use this for initialization
     void Awake () {
         string controlFlag = PlayerPrefs.GetString("AudioControlFlag", "ON");
         if (controlFlag == "OFF") {
-            flag = false;
+            isSoundOn = false;
         } else if (controlFlag == "ON") {
-            flag = true;
+            isSoundOn = true;
         }
-        if (flag) {
+        if (isSoundOn) {
             text.text = "音ON";
         } else {
             text.text = "音OFF";
@@ -22,22 +22,22 @@ public class AudioSetButton : MonoBehaviour {
     }
 
     public void ButtonPush() {
-        if (flag) {
-            flag = false;
+        if (isSoundOn) {
+            isSoundOn = false;
             AudioManager.Instance.SetAllBGMVolume(0f);
             AudioManager.Instance.SetAllSEVolume(0f);
         } else {
-            flag = true;
+            isSoundOn = true;
             AudioManager.Instance.SetAllBGMVolume(1f);
             AudioManager.Instance.SetAllSEVolume(1f);
         }
-        if (flag) {
+        if (isSoundOn) {
             PlayerPrefs.SetString("AudioControlFlag", "ON");
         } else {
             PlayerPrefs.SetString("AudioControlFlag", "OFF");
         }
         PlayerPrefs.Save();
-        if (flag) {
+        if (isSoundOn) {
             text.text = "音ON";
         } else {
             text.text = "音OFF";

@@ -56,9 +56,7 @@ public class LoginBonusMain : MonoBehaviour {
 
 	private void Bonus(int day)
 	{
-		int bonusDay = day;
-
-		switch(bonusDay)
+		switch(day)
 		{
 			case 1:
 				BonusAddItem( 1 );

@@ -42,7 +42,7 @@ public class StaminaGage : MonoBehaviour
         {
             TimeSpan timeSpan = PlayerDateManager.Instance.Timer;
             int m = timeSpan.Minutes;
-            int s = PlayerDateManager.Instance.Timer.Seconds;
+            int s = timeSpan.Seconds;
             if(m < 10 && s < 10)
             {
                 text.text = "0" + m + ":0" + s;
