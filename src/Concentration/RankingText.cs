@@ -19,24 +19,24 @@ namespace Concentration
 				var text = transform.FindChild("ClearTime" + i).GetComponent<Text>();
 				text.text = "";
 
-				int seconds;
 				int minutes;
+				int seconds;
 
 				float clearTime = data[i].clearTime < float.MaxValue ? data[i].clearTime : 0;
-				seconds = (int)clearTime / 60;
-				minutes = (int)clearTime % 60;
+				minutes = (int)clearTime / 60;
+				seconds = (int)clearTime % 60;
 
-				if (seconds < 10)
+				if (minutes < 10)
 				{
 					text.text = "0";
 				}
 
-				text.text = text.text + seconds + ":";
+				text.text = text.text + minutes + ":";
 
-				if (minutes < 10)
+				if (seconds < 10)
 					text.text += "0";
 
-				text.text = text.text + minutes;
+				text.text = text.text + seconds;
 
 				text = transform.FindChild("MissedCount" + i).GetComponent<Text>();
 				text.text = (data[i].missedCount != Int32.MaxValue) ? data[i].missedCount.ToString() : "0";

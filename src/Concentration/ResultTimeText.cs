@@ -11,20 +11,20 @@ namespace Concentration
 			var data = FindObjectOfType<ResultData>();
 			var text = GetComponent<Text>();
 
-			int i = (int)data.time / 60;
-			int j = (int)data.time % 60;
+			int minutes = (int)data.time / 60;
+			int seconds = (int)data.time % 60;
 
-			string texttxt = i + " : ";
-			if (j < 10)
+			string timeText = minutes + " : ";
+			if (seconds < 10)
 			{
-				texttxt = texttxt + "0" + j;
+				timeText = timeText + "0" + seconds;
 			}
 			else
 			{
-				texttxt = texttxt + j;
+				timeText = timeText + seconds;
 			}
 
-			text.text = texttxt;
+			text.text = timeText;
 		}
 
 		// Update is called once per frame

@@ -32,17 +32,17 @@ namespace Puzzle
             //クリア条件の文をセット
             Text conditionForCompletion = transform.FindChild("ConditionForCompletion").gameObject.GetComponent<Text>();
 
-            int min = (int)gameManager.GetTimer().goalTime % 60;
-            int sec = (int)gameManager.GetTimer().goalTime / 60;
+            int sec = (int)gameManager.GetTimer().goalTime % 60;
+            int min = (int)gameManager.GetTimer().goalTime / 60;
 
-            conditionForCompletion.text = sec + ":"; 
-            if (min < 10)
+            conditionForCompletion.text = min + ":"; 
+            if (sec < 10)
             {
-                conditionForCompletion.text += "0" + min;
+                conditionForCompletion.text += "0" + sec;
             }
             else
             {
-                conditionForCompletion.text += min;
+                conditionForCompletion.text += sec;
             }
             
             conditionForCompletion.text += "以内にクリア!";
