@@ -86,25 +86,25 @@ public class MiniGameRewardGetter : MonoBehaviour {
         tableType = TABLE_TYPE.NONE;
 
         // 交換所で交換できる余裕があるか
-        bool NekoFlag = true; 
+        bool nekoFlag = true; 
         noReleaseNekoIDArray = NekoDateManager.Instance.GetNoReleaseNekoIDArray(NekoDateManager.NEKOCLASS.NONE);
 
         if (noReleaseNekoIDArray == null)
-            NekoFlag = false;
+            nekoFlag = false;
 
         // 未開放のホムンクルスがあるかどうか
-        bool GoodsFlag = true;
+        bool goodsFlag = true;
         noReleaseGoodsIDArray = GoodsDateManager.Instance.GetNoReleaseGoodsIDArray();
 
         if (noReleaseGoodsIDArray == null)
-            GoodsFlag = false;
+            goodsFlag = false;
 
         // テーブルの種類を決定
-        if (NekoFlag && GoodsFlag)
+        if (nekoFlag && goodsFlag)
             tableType = TABLE_TYPE.ALL;
-        else if (GoodsFlag)
+        else if (goodsFlag)
             tableType = TABLE_TYPE.GOODS;
-        else if (NekoFlag)
+        else if (nekoFlag)
             tableType = TABLE_TYPE.NEKO;
         else
             tableType = TABLE_TYPE.DEFAULT;
@@ -133,10 +133,10 @@ public class MiniGameRewardGetter : MonoBehaviour {
 
         // 抽選
         bool rewardFlag = false;
-        Random.seed = (int)(System.DateTime.Now.Millisecond * 100);
+        Random.seed = System.DateTime.Now.Millisecond * 100;
         while (!rewardFlag)
         {
-            float random = Random.Range(0, (float)100);
+            float random = Random.Range(0, 100f);
 
             for (int i = 0; i < probability.Length - 1; i++)
             {
@@ -145,11 +145,11 @@ public class MiniGameRewardGetter : MonoBehaviour {
                     rewardFlag = true;
                     rewardType = (REWARD_TYPE)(i + 1);
 
-                    if (rewardType == REWARD_TYPE.NEKOM && !NekoFlag)
+                    if (rewardType == REWARD_TYPE.NEKOM && !nekoFlag)
                         rewardFlag = false;
-                    else if (rewardType == REWARD_TYPE.NEKOS && !NekoFlag)
+                    else if (rewardType == REWARD_TYPE.NEKOS && !nekoFlag)
                         rewardFlag = false;
-                    else if (rewardType == REWARD_TYPE.GOODS && !GoodsFlag)
+                    else if (rewardType == REWARD_TYPE.GOODS && !goodsFlag)
                         rewardFlag = false;
 
                     break;
@@ -214,7 +214,7 @@ public class MiniGameRewardGetter : MonoBehaviour {
         if (nekoArray == null)
             return -1;
 
-        Random.seed = (int)(System.DateTime.Now.Millisecond * 100);
+        Random.seed = System.DateTime.Now.Millisecond * 100;
         int i = Random.Range(0, nekoArray.Length);
         return nekoArray[i];
     }
@@ -225,7 +225,7 @@ public class MiniGameRewardGetter : MonoBehaviour {
     /// <returns></returns>
     int GetRewardGoodsID()
     {
-        Random.seed = (int)(System.DateTime.Now.Millisecond * 100);
+        Random.seed = System.DateTime.Now.Millisecond * 100;
         int i = Random.Range(0, noReleaseGoodsIDArray.Length);
         return noReleaseGoodsIDArray[i];
     }

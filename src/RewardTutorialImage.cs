@@ -18,11 +18,11 @@ public class RewardTutorialImage : MonoBehaviour {
 			Timer -= Time.deltaTime;
 		} else {
 			// タッチしたアイテムを取得
-			GameObject TouchObj =
+			GameObject touchObj =
 				TouchCollider2DManager.Instance.GetTouchGameObject("Tutorial");
 
 			// nullじゃなかったら、かつ、タッチオブジェクトと一致したら
-			if (TouchObj == this.gameObject) {
+			if (touchObj == this.gameObject) {
 				// 次の画像を出して自身を消す
 				RewardTutorial.Instance.NextImage (next);
 				Destroy (this.gameObject);

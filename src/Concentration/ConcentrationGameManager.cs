@@ -85,9 +85,9 @@ namespace Concentration
 
 		private void CreateCardAndPair()
 		{
-			int num = cardNum / 2;
+			int pairNum = cardNum / 2;
 
-			for(int i = 0; i < num; i++)
+			for(int i = 0; i < pairNum; i++)
 			{
 				Pair pair = Instantiate<Pair>(originalPair);
 				pair.frontSprite = cardSprites[i];
