@@ -35,16 +35,16 @@ public static class Utility
 		int minute = (int)(time / 60);
 		int second = (int)(time % 60);
 
-		string secondText = minute + " : ";
+		string timeText = minute + " : ";
 		//一桁のとき
 		if(second < 10)
 		{
-			secondText += "0" + second;
+			timeText += "0" + second;
 		}
 		else
 		{
-			secondText += second;
+			timeText += second;
 		}
-		return secondText;
+		return timeText;
 	}
 }

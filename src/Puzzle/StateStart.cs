@@ -78,17 +78,17 @@ namespace Puzzle
 
         void ShufflePanel()
         {
-            int num = 0;
+            int panelIndex = 0;
             int dir = 0;
             Panel otherPanel = null;
             bool hasOtherPanel = false;
 
             for (int i = 0; i < gameManager.panelNum; i++)
             {
-                num = UnityEngine.Random.Range(0, gameManager.panelNum);
+                panelIndex = UnityEngine.Random.Range(0, gameManager.panelNum);
 
                 int row, culomn;
-                gameManager.panelList[num].GetNowRowCulomn(out row, out culomn);
+                gameManager.panelList[panelIndex].GetNowRowCulomn(out row, out culomn);
 
                 dir = UnityEngine.Random.Range(0, offset.GetLength(0));
                 int nextRow = row + offset[dir, 0];
@@ -103,12 +103,12 @@ namespace Puzzle
 
                 otherPanel = gameManager.GetPanel(nextRow, nextCulomn);
                 if (otherPanel == null ||
-                    otherPanel == gameManager.panelList[num])
+                    otherPanel == gameManager.panelList[panelIndex])
                 {
                     continue;
                 }
 
-                if (!gameManager.panelList[num].IsMoving() && !otherPanel.IsMoving())
+                if (!gameManager.panelList[panelIndex].IsMoving() && !otherPanel.IsMoving())
                 {
                     hasOtherPanel = true;
                     break;
@@ -120,7 +120,7 @@ namespace Puzzle
                 return;
             }
 
-            SwapPanel(gameManager.panelList[num], otherPanel);
+            SwapPanel(gameManager.panelList[panelIndex], otherPanel);
 
             shuffleCount++;
             if (shuffleCount > gameManager.shuffleCount)
